@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using CncView.Geometry;
+using System.Drawing;
+
+namespace CncView.XyzDrawing {
+
+    /// <summary>
+    /// Holds the current pen and a stack of saved pens, so nested SetPen and RestorePen calls undo
+    /// in order.
+    /// </summary>
+    public class PainterBase {
+        protected NamedPen _pen;
+
+        private readonly Stack<NamedPen> _savedPens = new Stack<NamedPen>();
+
+        protected PainterBase(Transformations transformator) {
+            Transformator = transformator;
+        }
+
+        public ViewMode ActivePlane => Transformator.DrawPlane;
+
+        public Point LastDrawPosition { get; set; }
+
+        public double MScale => Transformator.MScale;
+
+        public Point NewP { get; set; }
+
+        public Point OldP { get; set; }
+
+        public bool ReducedQuality { get; protected set; }
+
+        public Transformations Transformator { get; }
+
+        public CoordinateSystem Ucs => Transformator.Ucs;
+
+        /// <summary>
+        /// Throws when it has no matching SetPen.
+        /// </summary>
+        public void RestorePen() => _pen = _savedPens.Pop();
+
+        public void SetPen(NamedPen pen) {
+            _savedPens.Push(_pen);
+            _pen = pen;
+        }
+    }
+}

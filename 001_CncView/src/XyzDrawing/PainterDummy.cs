@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+
+namespace CncView.XyzDrawing {
+    /// <summary>
+    /// Mirrors Painter's bounds checks, counters and dictionary lookups but draws nothing, so an
+    /// unknown pen, brush or font key still fails the same way.
+    /// </summary>
+    public class PainterDummy : PainterBase, IDisposable, IPainter {
+
+        private readonly Rectangle _bounds;
+        private readonly string _id;
+
+        private int _statsArcs;
+        private int _statsEllipses;
+        private int _statsFilledEllipses;
+        private int _statsFilledPolygons;
+        private int _statsLines;
+        private int _statsPolygons;
+
+        private readonly Stopwatch _stopwatch = new Stopwatch();
+
+        private static readonly List<Brush> IndexedBrushes = new List<Brush>() { Brushes.Yellow, Brushes.Brown, Brushes.Gray };
+
+        private static readonly Dictionary<NamedBrush, Brush> NamedBrushes = new Dictionary<NamedBrush, Brush>() {
+            { NamedBrush.None, Brushes.Transparent },
+            { NamedBrush.Black, Brushes.Black },
+            { NamedBrush.White, Brushes.White },
+            { NamedBrush.Yellow, Brushes.Yellow },
+            { NamedBrush.Red, Brushes.Red },
+            { NamedBrush.LightGray, Brushes.LightGray },
+        };
+
+        private static readonly Dictionary<NamedFont, Font> NamedFonts = new Dictionary<NamedFont, Font>() {
+            { NamedFont.SansSerif10, new Font(FontFamily.GenericSansSerif, 10) },
+        };
+
+        private static readonly Dictionary<NamedPen, Pen> NamedPens = new Dictionary<NamedPen, Pen>() {
+            { NamedPen.None, new Pen(Color.Transparent) },
+            { NamedPen.Part, new Pen(Color.Black, 1) },
+            { NamedPen.SelectedPart, new Pen(Color.Blue, 1) },
+            { NamedPen.Grid, new Pen(Color.DarkGray, 1) },
+            { NamedPen.Axis, new Pen(Color.Black, 1) },
+            { NamedPen.Cs, new Pen(Color.Black, 2) },
+            { NamedPen.Mark, new Pen(Color.Red, 1) },
+            { NamedPen.G0, new Pen(Color.Red, 1) },
+        };
+
+        public PainterDummy(string id, Image image, Transformations transformator, bool reducedQuality)
+            : base(transformator) {
+            _id = id;
+            _stopwatch.Start();
+            ReducedQuality = reducedQuality;
+
+            // The image is read only for its size and is not kept or drawn on.
+            _bounds = new Rectangle(0, 0, image.Width, image.Height);
+
+            _pen = NamedPen.None;
+        }
+
+        public void Dispose() {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        public void DrawArc(Rectangle rect, float startAngle, float sweepAngle) {
+            if (!CheckBoundingRect(rect)) {
+                return;
+            }
+
+            _statsArcs++;
+
+            var pen = NamedPens[_pen];
+        }
+
+        public void DrawEllipse(float x, float y, float width, float height) {
+            if (!CheckBoundingRectEllipse(x, y, width, height)) {
+                return;
+            }
+
+            _statsEllipses++;
+
+            var pen = NamedPens[_pen];
+        }
+
+        public void DrawEllipse(Rectangle rect) {
+            if (!CheckBoundingRect(rect)) {
+                return;
+            }
+
+            _statsEllipses++;
+
+            var pen = NamedPens[_pen];
+        }
+
+        public void DrawImage(Image image, Point[] destPoints, Rectangle srcRect, GraphicsUnit srcUnit, ImageAttributes imageAttr) {
+        }
+
+        public void DrawLine(Point pt1, Point pt2) {
+            if (!CheckBoundingRect(pt1, pt2)) {
+                return;
+            }
+
+            _statsLines++;
+
+            var pen = NamedPens[_pen];
+        }
+
+        public void DrawLine(Pen pen, Point pt1, Point pt2) {
+            if (!CheckBoundingRect(pt1, pt2)) {
+                return;
+            }
+
+            _statsLines++;
+        }
+
+        public void DrawLine(int x1, int y1, int x2, int y2) {
+            if (!CheckBoundingRect(x1, x2, y1, y2)) {
+                return;
+            }
+
+            _statsLines++;
+
+            var pen = NamedPens[_pen];
+        }
+
+        public void DrawLine(Pen pen, int x1, int y1, int x2, int y2) {
+            if (!CheckBoundingRect(x1, x2, y1, y2)) {
+                return;
+            }
+
+            _statsLines++;
+        }
+
+        public void DrawPolygon(Point[] points) {
+            _statsPolygons++;
+
+            var pen = NamedPens[_pen];
+        }
+
+        public void DrawString(string s, NamedFont fontName, NamedBrush brushName, float x, float y) {
+            var brush = NamedBrushes[brushName];
+            var font = NamedFonts[fontName];
+        }
+
+        public void FillEllipse(int brushIndex, float x, float y, float width, float height) {
+            if (!CheckBoundingRectEllipse(x, y, width, height)) {
+                return;
+            }
+
+            _statsFilledEllipses++;
+
+            // Same wraparound as in Painter; a negative index throws.
+            var brush = IndexedBrushes[brushIndex % IndexedBrushes.Count];
+        }
+
+        public void FillEllipse(NamedBrush brushName, float x, float y, float width, float height) {
+            if (!CheckBoundingRectEllipse(x, y, width, height)) {
+                return;
+            }
+
+            _statsFilledEllipses++;
+
+            var brush = NamedBrushes[brushName];
+        }
+
+        public void FillPie(NamedBrush brushName, Rectangle rect, float startAngle, float sweepAngle) {
+            if (!CheckBoundingRect(rect)) {
+                return;
+            }
+
+            var brush = NamedBrushes[brushName];
+        }
+
+        public void FillPolygon(NamedBrush brushName, Point[] points) {
+            _statsFilledPolygons++;
+
+            var brush = NamedBrushes[brushName];
+        }
+
+        /// <summary>
+        /// No graphics resource is held, so only the timer is stopped.
+        /// </summary>
+        protected virtual void Dispose(bool disposing) {
+            _stopwatch.Stop();
+        }
+
+        #region Inner logic
+
+        private bool CheckBoundingRect(int x1, int x2, int y1, int y2) {
+            var xMin = Math.Min(x1, x2);
+            var xMax = Math.Max(x1, x2);
+            var yMin = Math.Min(y1, y2);
+            var yMax = Math.Max(y1, y2);
+            var rectF = new RectangleF(xMin, yMin, xMax - xMin, yMax - yMin);
+            // Same 1 px margin as in Painter, so the counts match what Painter would draw.
+            rectF.Inflate(1, 1);
+
+            return rectF.IntersectsWith(_bounds);
+        }
+
+        private bool CheckBoundingRect(Point p1, Point p2) => CheckBoundingRect(p1.X, p2.X, p1.Y, p2.Y);
+
+        private bool CheckBoundingRect(Rectangle rect) {
+            rect.Inflate(1, 1);
+            return rect.IntersectsWith(_bounds);
+        }
+
+        private bool CheckBoundingRectEllipse(float x, float y, float width, float height) {
+            var rectF = new RectangleF(x, y, width, height);
+            rectF.Inflate(1, 1);
+            return rectF.IntersectsWith(_bounds);
+        }
+
+        ~PainterDummy() {
+            Dispose(false);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,23 @@
+using System.Drawing;
+using System.Drawing.Printing;
+using ToothDesigner.Properties;
+
+namespace ToothDesigner.Print
+{
+    internal class ReportPrintDocumentBase : PrintDocument
+    {
+        public Font BaseFont { get; set; }
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Stores the font and margins in user settings. Saving to disk happens elsewhere.
+        /// </summary>
+        public void SaveSettings()
+        {
+            Settings.Default.ReportFont = BaseFont;
+            // Margins are converted from display units (hundredths of an inch) to tenths of a
+            // millimetre. For example, 100 becomes about 254.
+            Settings.Default.ReportPageSettings = PrinterUnitConvert.Convert(DefaultPageSettings.Margins, PrinterUnit.Display, PrinterUnit.TenthsOfAMillimeter);
+        }
+    }
+}
