@@ -207,7 +207,7 @@ namespace CncView.XyzDrawing {
         // Only dirty layers repaint their bitmaps, with low quality while a mouse gesture is
         // active.
         using (var painter = new Painter(layer.LayerBitmap, _transformations, _activeMouseMode != MouseMode.None)) {
-          layer.Paint(painter, highQuality:false);
+          layer.Paint(painter, force: false);
         }
       }
       // All layer bitmaps are composed in list order, so later layers draw on top.
