@@ -78,7 +78,7 @@ namespace ToothDesigner
             if (!Visible) return;
 
             GrindWheelLayerBase.GrindingWheelPoints points = ComputeStonePoints();
-            Point[] pts = points.Points.Select(p => ToTransformed(p)).ToArray();
+            Point[] pts = points.Points.Select(p => ToTransformed(p, Position)).ToArray();
             using (var drawPath = new GraphicsPath(FillMode.Winding))
             {
                 // The outline uses stone points 0 to 8 in a fixed order with arcs between 2, 3 and

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using CncView.Geometry;
 using CncView.XyzDrawing;
 
 namespace ToothDesigner.ToothShapes
@@ -97,6 +98,46 @@ namespace ToothDesigner.ToothShapes
 
             foreach (var ti in copyTeeth)
                 AddTooth(ti.Shape, ti.Index);
+        }
+
+        /// <summary>
+        /// Draws the teeth in a row, each one EndPoint after the previous, between dimmed copies of
+        /// the last and the first tooth, their neighbours on the closed band.
+        /// </summary>
+        /// <remarks>
+        /// Corresponds to Update of the older Vario.
+        /// </remarks>
+        public void Redraw()
+        {
+            _parts.Clear();
+            if (_teeth.Count == 0) return;
+
+            var place = new Point2D(0, 10);
+            ShapeBase shape = CalculatedShape(_teeth[_teeth.Count - 1]);
+            place -= shape.EndPoint();
+            DrawTooth(shape, _teeth[_teeth.Count - 1], place, true);
+            place += shape.EndPoint();
+            foreach (var ti in _teeth)
+            {
+                shape = CalculatedShape(ti);
+                DrawTooth(shape, ti, place, false);
+                place += shape.EndPoint();
+            }
+            DrawTooth(CalculatedShape(_teeth[0]), _teeth[0], place, true);
+        }
+
+        private ShapeBase CalculatedShape(ToothIndex ti)
+        {
+            var shape = ShapeBase.Factory(ti.Shape, _teethParameters[ti.Shape][ti.Index]);
+            shape.CalculateToothPoints();
+            return shape;
+        }
+
+        private void DrawTooth(ShapeBase shape, ToothIndex ti, Point2D place, bool dimmed)
+        {
+            var part = new XyzPart(new VarioElementManager(ti), "Vario") { Dimmed = dimmed };
+            shape.DrawToothShape(part, place);
+            _parts.Add(part);
         }
 
         /// <remarks>
