@@ -23,6 +23,10 @@ namespace CncView.Properties
 
         public static string DrawingMarkSourceTool => ResourceManager.GetString(nameof(DrawingMarkSourceTool), Culture);
 
+        public static string DrawingMarkSourceUserCreated => ResourceManager.GetString(nameof(DrawingMarkSourceUserCreated), Culture);
+
+        public static string DrawingMarkSourceWorkPiece => ResourceManager.GetString(nameof(DrawingMarkSourceWorkPiece), Culture);
+
         public static string MarkPosText => ResourceManager.GetString(nameof(MarkPosText), Culture);
 
         public static Bitmap ZoomObjects => new Bitmap(16, 16);

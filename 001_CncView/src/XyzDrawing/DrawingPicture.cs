@@ -30,6 +30,12 @@ namespace CncView.XyzDrawing {
 
         public Point3D Position { get; set; }
 
+        /// <summary>
+        /// The caller's own data; it is not serialized.
+        /// </summary>
+        [JsonIgnore]
+        public object Tag { get; set; }
+
         public float Rotation { get; set; }
 
         public Point3D RotationCenter { get; set; }

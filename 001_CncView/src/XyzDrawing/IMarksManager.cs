@@ -22,6 +22,10 @@ namespace CncView.XyzDrawing
         Tool,
         [System.ComponentModel.DataAnnotations.Display(Description = "DrawingMarkSourcePointer", ResourceType = typeof(Properties.Resources))]
         Pointer,
+        [System.ComponentModel.DataAnnotations.Display(Description = "DrawingMarkSourceWorkPiece", ResourceType = typeof(Properties.Resources))]
+        WorkPiece,
+        [System.ComponentModel.DataAnnotations.Display(Description = "DrawingMarkSourceUserCreated", ResourceType = typeof(Properties.Resources))]
+        UserCreated,
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
 using CncView.Geometry;
@@ -26,8 +27,16 @@ namespace CncView.XyzDrawing
         void DrawImage(Image image, Point[] destPoints, Rectangle srcRect, GraphicsUnit srcUnit, ImageAttributes imageAttr);
         void DrawLine(Point pt1, Point pt2);
         void DrawLine(Pen pen, Point pt1, Point pt2);
+        /// <summary>
+        /// Draws with the current pen's colour at the given alpha, 0 to 255.
+        /// </summary>
+        void DrawLine(Point pt1, Point pt2, int alpha);
         void DrawLine(int x1, int y1, int x2, int y2);
         void DrawLine(Pen pen, int x1, int y1, int x2, int y2);
+        /// <summary>
+        /// Fills the path with the brush, then outlines it with the pen.
+        /// </summary>
+        void DrawPath(NamedPen penName, NamedBrush brushName, GraphicsPath path);
         void DrawPolygon(Point[] points);
         void DrawString(string s, NamedFont fontName, NamedBrush brushName, float x, float y);
         /// <summary>

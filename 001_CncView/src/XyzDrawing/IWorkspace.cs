@@ -10,5 +10,6 @@ namespace CncView.XyzDrawing
         IEnumerable<ILayer> Layers { get; }
         IPartsManager Parts { get; }
         Transformations Transformations { get; }
+        IPalette Palette { get; }
     }
 }

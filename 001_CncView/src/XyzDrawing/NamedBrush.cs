@@ -7,6 +7,8 @@ namespace CncView.XyzDrawing
     public enum NamedFont
     {
         SansSerif10,
+        GridText,
+        PositionText,
     }
 
     public enum NamedBrush
@@ -20,6 +22,21 @@ namespace CncView.XyzDrawing
         Yellow, Position = Yellow,
         Red,
         LightGray,
+        Background,
+        BackgroundHighlighted,
+        GridText,
+        MachineArea,
+        MachineSetup,
+        MachineSetupHighlighted,
+        Material,
+        MaterialHighlighted,
+        PositionText,
+        Stone,
+        Tool,
+        ToothBase,
+        ToothSide,
+        ToothSideHighlighted,
+        WheelCenter,
     }
 
     public enum NamedPen
@@ -40,5 +57,32 @@ namespace CncView.XyzDrawing
         Mark,
 
         G0,
+
+        BackgroundHighlighted,
+        BackgroundHighlighted1,
+        CsNull,
+        Debug,
+        Debug1,
+        DimLines,
+        Dimmed,
+        Green,
+        GridText,
+        Lines,
+        MachineMargin,
+        MachineSetup,
+        MachineSetupHighlighted,
+        Normal,
+        /// <summary>
+        /// The grid; its lines are drawn with the grid darkness as alpha.
+        /// </summary>
+        OriginalView,
+        Red,
+        StoneOutline,
+        Tool,
+        ToothBase,
+        ToothSide,
+        ToothSideHighlighted,
+        WheelCenter,
+        XyzPartLines,
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Diagnostics;
 using System.Drawing.Text;
@@ -40,10 +41,27 @@ namespace CncView.XyzDrawing {
             { NamedBrush.Yellow, Brushes.Yellow },
             { NamedBrush.Red, Brushes.Red },
             { NamedBrush.LightGray, Brushes.LightGray },
+            { NamedBrush.Background, Brushes.Black },
+            { NamedBrush.BackgroundHighlighted, SystemBrushes.ControlLight },
+            { NamedBrush.GridText, Brushes.DimGray },
+            { NamedBrush.MachineArea, Brushes.White },
+            { NamedBrush.MachineSetup, Brushes.Black },
+            { NamedBrush.MachineSetupHighlighted, Brushes.White },
+            { NamedBrush.Material, Brushes.LightBlue },
+            { NamedBrush.MaterialHighlighted, Brushes.LightSeaGreen },
+            { NamedBrush.PositionText, Brushes.Black },
+            { NamedBrush.Stone, new SolidBrush(Color.FromArgb(96, Color.Gray)) },
+            { NamedBrush.Tool, new SolidBrush(Color.FromArgb(128, Color.Orange)) },
+            { NamedBrush.ToothBase, Brushes.LightGray },
+            { NamedBrush.ToothSide, Brushes.Yellow },
+            { NamedBrush.ToothSideHighlighted, Brushes.Red },
+            { NamedBrush.WheelCenter, Brushes.Black },
         };
 
         private static readonly Dictionary<NamedFont, Font> NamedFonts = new Dictionary<NamedFont, Font>() {
             { NamedFont.SansSerif10, new Font(FontFamily.GenericSansSerif, 10) },
+            { NamedFont.GridText, new Font(FontFamily.GenericSansSerif, 8) },
+            { NamedFont.PositionText, new Font(FontFamily.GenericSansSerif, 10) },
         };
 
         private static readonly Dictionary<NamedPen, Pen> NamedPens = new Dictionary<NamedPen, Pen>() {
@@ -55,6 +73,29 @@ namespace CncView.XyzDrawing {
             { NamedPen.Cs, new Pen(Color.Black, 2) },
             { NamedPen.Mark, new Pen(Color.Red, 1) },
             { NamedPen.G0, new Pen(Color.Red, 1) },
+            { NamedPen.BackgroundHighlighted, new Pen(Color.Black, 1) },
+            { NamedPen.BackgroundHighlighted1, new Pen(Color.Blue, 1) },
+            { NamedPen.CsNull, new Pen(Color.Blue, 1) },
+            { NamedPen.Debug, new Pen(Color.Red, 1) },
+            { NamedPen.Debug1, new Pen(Color.Black, 1) },
+            { NamedPen.DimLines, new Pen(Color.LightGray, 1) },
+            { NamedPen.Dimmed, new Pen(Color.LightGray, 1) },
+            { NamedPen.Green, new Pen(Color.Green, 1) },
+            { NamedPen.GridText, new Pen(Color.DimGray, 1) },
+            { NamedPen.Lines, new Pen(Color.Black, 1) },
+            { NamedPen.MachineMargin, new Pen(Color.DarkGray, 2) },
+            { NamedPen.MachineSetup, new Pen(Color.DarkGray, 1) },
+            { NamedPen.MachineSetupHighlighted, new Pen(Color.Black, 1) },
+            { NamedPen.Normal, new Pen(Color.Black, 1) },
+            { NamedPen.OriginalView, new Pen(Color.Black, 1) },
+            { NamedPen.Red, new Pen(Color.Red, 1) },
+            { NamedPen.StoneOutline, new Pen(Color.DimGray, 1) },
+            { NamedPen.Tool, new Pen(Color.DarkOrange, 1) },
+            { NamedPen.ToothBase, new Pen(Color.Red, 1) },
+            { NamedPen.ToothSide, new Pen(Color.Black, 1) },
+            { NamedPen.ToothSideHighlighted, new Pen(Color.Black, 2) },
+            { NamedPen.WheelCenter, new Pen(Color.Black, 1) },
+            { NamedPen.XyzPartLines, new Pen(Color.Black, 1) },
         };
 
         public Painter(Image image, Transformations transformator, bool reducedQuality)
@@ -87,7 +128,7 @@ namespace CncView.XyzDrawing {
 
             _statsArcs++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
             _context.DrawArc(pen, rect, startAngle, sweepAngle);
         }
 
@@ -98,7 +139,7 @@ namespace CncView.XyzDrawing {
 
             _statsEllipses++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
             _context.DrawEllipse(pen, x, y, width, height);
         }
 
@@ -109,7 +150,7 @@ namespace CncView.XyzDrawing {
 
             _statsEllipses++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
             _context.DrawEllipse(pen, rect);
         }
 
@@ -127,7 +168,7 @@ namespace CncView.XyzDrawing {
 
             _statsLines++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
             _context.DrawLine(pen, pt1, pt2);
         }
 
@@ -141,6 +182,19 @@ namespace CncView.XyzDrawing {
             _context.DrawLine(pen, pt1, pt2);
         }
 
+        public void DrawLine(Point pt1, Point pt2, int alpha) {
+            if (!CheckBoundingRect(pt1, pt2)) {
+                return;
+            }
+
+            _statsLines++;
+
+            var pen = PenOf(_pen, NamedPens);
+            using (var alphaPen = new Pen(Color.FromArgb(alpha, pen.Color), pen.Width)) {
+                _context.DrawLine(alphaPen, pt1, pt2);
+            }
+        }
+
         public void DrawLine(int x1, int y1, int x2, int y2) {
             if (!CheckBoundingRect(x1, x2, y1, y2)) {
                 return;
@@ -148,7 +202,7 @@ namespace CncView.XyzDrawing {
 
             _statsLines++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
             _context.DrawLine(pen, x1, y1, x2, y2);
         }
 
@@ -162,18 +216,29 @@ namespace CncView.XyzDrawing {
             _context.DrawLine(pen, x1, y1, x2, y2);
         }
 
+        public void DrawPath(NamedPen penName, NamedBrush brushName, GraphicsPath path) {
+            if (!CheckBoundingRectEllipse(path.GetBounds())) {
+                return;
+            }
+
+            _statsFilledPolygons++;
+
+            _context.FillPath(BrushOf(brushName, NamedBrushes), path);
+            _context.DrawPath(PenOf(penName, NamedPens), path);
+        }
+
         /// <summary>
         /// Polygons have no bounds check and are always counted.
         /// </summary>
         public void DrawPolygon(Point[] points) {
             _statsPolygons++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
             _context.DrawPolygon(pen, points);
         }
 
         public void DrawString(string s, NamedFont fontName, NamedBrush brushName, float x, float y) {
-            var brush = NamedBrushes[brushName];
+            var brush = BrushOf(brushName, NamedBrushes);
             var font = NamedFonts[fontName];
             _context.DrawString(s, font, brush, x, y);
         }
@@ -186,7 +251,7 @@ namespace CncView.XyzDrawing {
             _statsFilledEllipses++;
 
             // Modulo wraps the index; a negative index would throw.
-            var brush = IndexedBrushes[brushIndex % IndexedBrushes.Count];
+            var brush = IndexedBrushOf(brushIndex, IndexedBrushes);
             _context.FillEllipse(brush, x, y, width, height);
         }
 
@@ -197,7 +262,7 @@ namespace CncView.XyzDrawing {
 
             _statsFilledEllipses++;
 
-            var brush = NamedBrushes[brushName];
+            var brush = BrushOf(brushName, NamedBrushes);
             _context.FillEllipse(brush, x, y, width, height);
         }
 
@@ -209,14 +274,14 @@ namespace CncView.XyzDrawing {
                 return;
             }
 
-            var brush = NamedBrushes[brushName];
+            var brush = BrushOf(brushName, NamedBrushes);
             _context.FillPie(brush, rect, startAngle, sweepAngle);
         }
 
         public void FillPolygon(NamedBrush brushName, Point[] points) {
             _statsFilledPolygons++;
 
-            var brush = NamedBrushes[brushName];
+            var brush = BrushOf(brushName, NamedBrushes);
             _context.FillPolygon(brush, points);
         }
 
@@ -258,6 +323,8 @@ namespace CncView.XyzDrawing {
             rectF.Inflate(1, 1);
             return rectF.IntersectsWith(_bounds);
         }
+
+        private bool CheckBoundingRectEllipse(RectangleF rectF) => CheckBoundingRectEllipse(rectF.X, rectF.Y, rectF.Width, rectF.Height);
 
         ~Painter() {
             Dispose(false);

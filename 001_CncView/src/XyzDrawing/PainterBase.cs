@@ -31,6 +31,11 @@ namespace CncView.XyzDrawing {
 
         public Transformations Transformator { get; }
 
+        /// <summary>
+        /// The linked workspace's palette; names it lacks are drawn from the painter's own tables.
+        /// </summary>
+        public IPalette Palette { get; set; }
+
         public CoordinateSystem Ucs => Transformator.Ucs;
 
         /// <summary>
@@ -41,6 +46,20 @@ namespace CncView.XyzDrawing {
         public void SetPen(NamedPen pen) {
             _savedPens.Push(_pen);
             _pen = pen;
+        }
+
+        protected Pen PenOf(NamedPen name, Dictionary<NamedPen, Pen> own) =>
+            Palette != null && Palette.PenObjects.TryGetValue(name, out var pen) ? pen : own[name];
+
+        protected Brush BrushOf(NamedBrush name, Dictionary<NamedBrush, Brush> own) =>
+            Palette != null && Palette.BrushObjects.TryGetValue(name, out var brush) ? brush : own[name];
+
+        /// <summary>
+        /// The index wraps around the list; a negative index throws.
+        /// </summary>
+        protected Brush IndexedBrushOf(int index, List<Brush> own) {
+            IReadOnlyList<Brush> brushes = Palette?.IndexedBrushObjects.Count > 0 ? Palette.IndexedBrushObjects : own;
+            return brushes[index % brushes.Count];
         }
     }
 }

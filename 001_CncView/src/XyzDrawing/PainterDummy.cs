@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
 namespace CncView.XyzDrawing {
@@ -32,10 +33,27 @@ namespace CncView.XyzDrawing {
             { NamedBrush.Yellow, Brushes.Yellow },
             { NamedBrush.Red, Brushes.Red },
             { NamedBrush.LightGray, Brushes.LightGray },
+            { NamedBrush.Background, Brushes.Black },
+            { NamedBrush.BackgroundHighlighted, SystemBrushes.ControlLight },
+            { NamedBrush.GridText, Brushes.DimGray },
+            { NamedBrush.MachineArea, Brushes.White },
+            { NamedBrush.MachineSetup, Brushes.Black },
+            { NamedBrush.MachineSetupHighlighted, Brushes.White },
+            { NamedBrush.Material, Brushes.LightBlue },
+            { NamedBrush.MaterialHighlighted, Brushes.LightSeaGreen },
+            { NamedBrush.PositionText, Brushes.Black },
+            { NamedBrush.Stone, new SolidBrush(Color.FromArgb(96, Color.Gray)) },
+            { NamedBrush.Tool, new SolidBrush(Color.FromArgb(128, Color.Orange)) },
+            { NamedBrush.ToothBase, Brushes.LightGray },
+            { NamedBrush.ToothSide, Brushes.Yellow },
+            { NamedBrush.ToothSideHighlighted, Brushes.Red },
+            { NamedBrush.WheelCenter, Brushes.Black },
         };
 
         private static readonly Dictionary<NamedFont, Font> NamedFonts = new Dictionary<NamedFont, Font>() {
             { NamedFont.SansSerif10, new Font(FontFamily.GenericSansSerif, 10) },
+            { NamedFont.GridText, new Font(FontFamily.GenericSansSerif, 8) },
+            { NamedFont.PositionText, new Font(FontFamily.GenericSansSerif, 10) },
         };
 
         private static readonly Dictionary<NamedPen, Pen> NamedPens = new Dictionary<NamedPen, Pen>() {
@@ -47,6 +65,29 @@ namespace CncView.XyzDrawing {
             { NamedPen.Cs, new Pen(Color.Black, 2) },
             { NamedPen.Mark, new Pen(Color.Red, 1) },
             { NamedPen.G0, new Pen(Color.Red, 1) },
+            { NamedPen.BackgroundHighlighted, new Pen(Color.Black, 1) },
+            { NamedPen.BackgroundHighlighted1, new Pen(Color.Blue, 1) },
+            { NamedPen.CsNull, new Pen(Color.Blue, 1) },
+            { NamedPen.Debug, new Pen(Color.Red, 1) },
+            { NamedPen.Debug1, new Pen(Color.Black, 1) },
+            { NamedPen.DimLines, new Pen(Color.LightGray, 1) },
+            { NamedPen.Dimmed, new Pen(Color.LightGray, 1) },
+            { NamedPen.Green, new Pen(Color.Green, 1) },
+            { NamedPen.GridText, new Pen(Color.DimGray, 1) },
+            { NamedPen.Lines, new Pen(Color.Black, 1) },
+            { NamedPen.MachineMargin, new Pen(Color.DarkGray, 2) },
+            { NamedPen.MachineSetup, new Pen(Color.DarkGray, 1) },
+            { NamedPen.MachineSetupHighlighted, new Pen(Color.Black, 1) },
+            { NamedPen.Normal, new Pen(Color.Black, 1) },
+            { NamedPen.OriginalView, new Pen(Color.Black, 1) },
+            { NamedPen.Red, new Pen(Color.Red, 1) },
+            { NamedPen.StoneOutline, new Pen(Color.DimGray, 1) },
+            { NamedPen.Tool, new Pen(Color.DarkOrange, 1) },
+            { NamedPen.ToothBase, new Pen(Color.Red, 1) },
+            { NamedPen.ToothSide, new Pen(Color.Black, 1) },
+            { NamedPen.ToothSideHighlighted, new Pen(Color.Black, 2) },
+            { NamedPen.WheelCenter, new Pen(Color.Black, 1) },
+            { NamedPen.XyzPartLines, new Pen(Color.Black, 1) },
         };
 
         public PainterDummy(string id, Image image, Transformations transformator, bool reducedQuality)
@@ -73,7 +114,7 @@ namespace CncView.XyzDrawing {
 
             _statsArcs++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
         }
 
         public void DrawEllipse(float x, float y, float width, float height) {
@@ -83,7 +124,7 @@ namespace CncView.XyzDrawing {
 
             _statsEllipses++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
         }
 
         public void DrawEllipse(Rectangle rect) {
@@ -93,7 +134,7 @@ namespace CncView.XyzDrawing {
 
             _statsEllipses++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
         }
 
         public void DrawImage(Image image, Point[] destPoints, Rectangle srcRect, GraphicsUnit srcUnit, ImageAttributes imageAttr) {
@@ -106,7 +147,7 @@ namespace CncView.XyzDrawing {
 
             _statsLines++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
         }
 
         public void DrawLine(Pen pen, Point pt1, Point pt2) {
@@ -117,6 +158,16 @@ namespace CncView.XyzDrawing {
             _statsLines++;
         }
 
+        public void DrawLine(Point pt1, Point pt2, int alpha) {
+            if (!CheckBoundingRect(pt1, pt2)) {
+                return;
+            }
+
+            _statsLines++;
+
+            var pen = PenOf(_pen, NamedPens);
+        }
+
         public void DrawLine(int x1, int y1, int x2, int y2) {
             if (!CheckBoundingRect(x1, x2, y1, y2)) {
                 return;
@@ -124,7 +175,7 @@ namespace CncView.XyzDrawing {
 
             _statsLines++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
         }
 
         public void DrawLine(Pen pen, int x1, int y1, int x2, int y2) {
@@ -135,14 +186,25 @@ namespace CncView.XyzDrawing {
             _statsLines++;
         }
 
+        public void DrawPath(NamedPen penName, NamedBrush brushName, GraphicsPath path) {
+            if (!CheckBoundingRectEllipse(path.GetBounds())) {
+                return;
+            }
+
+            _statsFilledPolygons++;
+
+            var brush = BrushOf(brushName, NamedBrushes);
+            var pen = PenOf(penName, NamedPens);
+        }
+
         public void DrawPolygon(Point[] points) {
             _statsPolygons++;
 
-            var pen = NamedPens[_pen];
+            var pen = PenOf(_pen, NamedPens);
         }
 
         public void DrawString(string s, NamedFont fontName, NamedBrush brushName, float x, float y) {
-            var brush = NamedBrushes[brushName];
+            var brush = BrushOf(brushName, NamedBrushes);
             var font = NamedFonts[fontName];
         }
 
@@ -154,7 +216,7 @@ namespace CncView.XyzDrawing {
             _statsFilledEllipses++;
 
             // Same wraparound as in Painter; a negative index throws.
-            var brush = IndexedBrushes[brushIndex % IndexedBrushes.Count];
+            var brush = IndexedBrushOf(brushIndex, IndexedBrushes);
         }
 
         public void FillEllipse(NamedBrush brushName, float x, float y, float width, float height) {
@@ -164,7 +226,7 @@ namespace CncView.XyzDrawing {
 
             _statsFilledEllipses++;
 
-            var brush = NamedBrushes[brushName];
+            var brush = BrushOf(brushName, NamedBrushes);
         }
 
         public void FillPie(NamedBrush brushName, Rectangle rect, float startAngle, float sweepAngle) {
@@ -172,13 +234,13 @@ namespace CncView.XyzDrawing {
                 return;
             }
 
-            var brush = NamedBrushes[brushName];
+            var brush = BrushOf(brushName, NamedBrushes);
         }
 
         public void FillPolygon(NamedBrush brushName, Point[] points) {
             _statsFilledPolygons++;
 
-            var brush = NamedBrushes[brushName];
+            var brush = BrushOf(brushName, NamedBrushes);
         }
 
         /// <summary>
@@ -214,6 +276,8 @@ namespace CncView.XyzDrawing {
             rectF.Inflate(1, 1);
             return rectF.IntersectsWith(_bounds);
         }
+
+        private bool CheckBoundingRectEllipse(RectangleF rectF) => CheckBoundingRectEllipse(rectF.X, rectF.Y, rectF.Width, rectF.Height);
 
         ~PainterDummy() {
             Dispose(false);

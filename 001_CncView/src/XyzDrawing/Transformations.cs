@@ -130,6 +130,16 @@ namespace CncView.XyzDrawing {
     }
 
     /// <summary>
+    /// Shifts the view area so that the physical point under <paramref name="from"/> comes under
+    /// <paramref name="to"/>; the scale stays.
+    /// </summary>
+    public void MoveView(Point from, Point to) {
+      double dx = DrawToPhysX(from.X) - DrawToPhysX(to.X);
+      double dy = DrawToPhysY(from.Y) - DrawToPhysY(to.Y);
+      ViewArea = new Area(ViewArea.XMin + dx, ViewArea.XMax + dx, ViewArea.YMin + dy, ViewArea.YMax + dy);
+    }
+
+    /// <summary>
     /// Updates the physical view area and the physical to draw scale.
     /// Constrains the scale to 50000 (pixels per phys unit)
     /// </summary>
@@ -175,7 +185,15 @@ namespace CncView.XyzDrawing {
       }
     }
 
-    public Area MachineArea => _machineArea;
+    public Area MachineArea {
+      get => _machineArea;
+      set {
+        if (_machineArea != value) {
+          _machineArea = value;
+          Changed?.Invoke(this, EventArgs.Empty);
+        }
+      }
+    }
 
     /// <summary>
     /// Widens the area to the control's aspect ratio around its centre, then adds 5 percent of the

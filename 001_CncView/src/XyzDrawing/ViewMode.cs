@@ -9,5 +9,6 @@ namespace CncView.XyzDrawing
         vXZ,
         vYZ,
         v3D,
+        View3D = v3D,
     }
 }

@@ -32,6 +32,7 @@ namespace CncView.XyzDrawing {
     private Point3D _initialPosition;
     private double _initialRot;
     private Point _mouseDownPoint;
+    private IPalette _palette;
     private IPartsManager _partsManager;
     private Point _startPoint;
     private Point _toolTipPosition;
@@ -89,6 +90,7 @@ namespace CncView.XyzDrawing {
       foreach (var layer in _layers)  // hook on the Layers of the Workspace
         layer.Invalidated += (sender, args) => Invalidate(); // invalidated all -> draw again
       _partsManager = workspace.Parts; // get the PartsManager of the Workspace
+      _palette = workspace.Palette;
       if (_partsManager != null) {
         _partsManager.SelectionChanged += PartsOnSelectionChanged;
       }
@@ -206,7 +208,7 @@ namespace CncView.XyzDrawing {
       foreach (var layer in _layers.Where(layer => layer.Dirty)) {
         // Only dirty layers repaint their bitmaps, with low quality while a mouse gesture is
         // active.
-        using (var painter = new Painter(layer.LayerBitmap, _transformations, _activeMouseMode != MouseMode.None)) {
+        using (var painter = new Painter(layer.LayerBitmap, _transformations, _activeMouseMode != MouseMode.None) { Palette = _palette }) {
           layer.Paint(painter, force: false);
         }
       }
@@ -214,6 +216,7 @@ namespace CncView.XyzDrawing {
       foreach (var layer in _layers) {
         e.Graphics.DrawImageUnscaled(layer.LayerBitmap, 0, 0);
       }
+      PaintDragZoomRectangle(e.Graphics);
       Painted?.Invoke(this, e);
 
       base.OnPaint(e);

@@ -14,7 +14,11 @@ namespace CncView.XyzDrawing.Elements
         {
             Xy,
             Xz,
-            Yz
+            Yz,
+            /// <summary>
+            /// The machine's Z-X plane, computed and drawn in the view's XY plane.
+            /// </summary>
+            Zx
         }
 
         public enum ArcDir
@@ -55,6 +59,7 @@ namespace CncView.XyzDrawing.Elements
 			switch (ap)
 			{
 				case ArcPlane.Xy:
+				case ArcPlane.Zx:
 					p1 = 0;
 					p2 = 1;
 					break;
@@ -182,7 +187,7 @@ namespace CncView.XyzDrawing.Elements
 
             // The true arc appears only when the view matches the arc's plane; the 3D view always
             // draws it stepwise, and any other view shows the chord only.
-            if ((_plane == ArcPlane.Xy && painter.ActivePlane == ViewMode.vXY)
+            if (((_plane == ArcPlane.Xy || _plane == ArcPlane.Zx) && painter.ActivePlane == ViewMode.vXY)
                 || (_plane == ArcPlane.Xz && painter.ActivePlane == ViewMode.vXZ)
                 || (_plane == ArcPlane.Yz && painter.ActivePlane == ViewMode.vYZ) || painter.ActivePlane == ViewMode.v3D)
             {
