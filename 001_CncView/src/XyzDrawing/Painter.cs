@@ -189,8 +189,7 @@ namespace CncView.XyzDrawing {
 
             _statsLines++;
 
-            var pen = PenOf(_pen, NamedPens);
-            using (var alphaPen = new Pen(Color.FromArgb(alpha, pen.Color), pen.Width)) {
+            using (var alphaPen = AlphaPenOf(_pen, NamedPens, alpha)) {
                 _context.DrawLine(alphaPen, pt1, pt2);
             }
         }

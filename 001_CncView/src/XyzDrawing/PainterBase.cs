@@ -55,6 +55,15 @@ namespace CncView.XyzDrawing {
             Palette != null && Palette.BrushObjects.TryGetValue(name, out var brush) ? brush : own[name];
 
         /// <summary>
+        /// A new pen, owned by the caller, with the named pen's colour at the given alpha.
+        /// </summary>
+        protected Pen AlphaPenOf(NamedPen name, Dictionary<NamedPen, Pen> own, int alpha) {
+            if (Palette != null && Palette.PenObjects.ContainsKey(name)) return Palette.CreateAlphaPen(name, alpha);
+            var pen = own[name];
+            return new Pen(Color.FromArgb(alpha, pen.Color), pen.Width);
+        }
+
+        /// <summary>
         /// The index wraps around the list; a negative index throws.
         /// </summary>
         protected Brush IndexedBrushOf(int index, List<Brush> own) {

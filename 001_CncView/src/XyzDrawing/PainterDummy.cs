@@ -165,7 +165,7 @@ namespace CncView.XyzDrawing {
 
             _statsLines++;
 
-            var pen = PenOf(_pen, NamedPens);
+            AlphaPenOf(_pen, NamedPens, alpha).Dispose();
         }
 
         public void DrawLine(int x1, int y1, int x2, int y2) {
