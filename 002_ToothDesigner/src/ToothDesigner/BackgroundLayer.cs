@@ -155,7 +155,7 @@ namespace ToothDesigner {
 
 		DrawingPicture IPictureManager.Add(Image image, string text, Point3D pos) {
 			DrawingPicture picture = new DrawingPicture(image, pos, text) {
-				Tag = new PictureTag(),
+				Tag = new Utilities.PictureTag(),
 			};
 			_backgroundPictures.Add(picture);
 			Dirty = true;
@@ -179,7 +179,7 @@ namespace ToothDesigner {
 		DrawingPicture IPictureManager.Add(CaptureImage image, string text, Point3D pos) {
 			DrawingPicture picture = new DrawingPicture(image.Image, pos, text) {
 				Gamma = image.Gamma,	// [V8.2.3]CaptureImage gamma
-				Tag = new PictureTag(),
+				Tag = new Utilities.PictureTag(),
 			};
 			_backgroundPictures.Add(picture);
 			Dirty = true;

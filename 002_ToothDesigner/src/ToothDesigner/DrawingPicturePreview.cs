@@ -56,7 +56,7 @@ namespace ToothDesigner
         public DrawingPicturePreview(DrawingPicture picture, IPictureManager manager, double defaultPitch)
             : this()
         {
-            var tag = (PictureTag)picture.Tag;
+            var tag = (Utilities.PictureTag)picture.Tag;
             if (tag.DrawingData == null) {
                 tag.DrawingData = new PictureDrawingData();
             }

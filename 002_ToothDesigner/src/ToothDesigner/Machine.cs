@@ -49,14 +49,14 @@ namespace ToothDesigner
         {
             switch (id.Type)
             {
-                case MachineType.Nbs120d:
-                case MachineType.Nbs130d:
-                case MachineType.Nbs150:
+                case MachineType.Nbs80:
+                case MachineType.Nbs81:
+                case MachineType.Nbs82:
+                case MachineType.Nbs100:
+                case MachineType.Nbs101:
                 case MachineType.Nbs200:
-                case MachineType.Nbs210d:
-                case MachineType.Nbs270d:
                 case MachineType.Nbs300:
-                case MachineType.Nbs500:
+                case MachineType.Nbs800:
                     return new Nbs(id.Type, id.Persistent);
             }
 
@@ -64,26 +64,24 @@ namespace ToothDesigner
         }
 
         /// <summary>
-        /// Nbs300 and Nbs500 use their own generator; every other listed model uses the base
-        /// CncLines.
+        /// Nbs300 and Nbs800 use their own generator; every other listed model uses the base
+        /// CncLines. The unsupported Nbs80 and Nbs100 have none.
         /// </summary>
         public CncLines CreateCncGenerator()
         {
             switch (Id.Type)
             {
-                case MachineType.Nbs120d:
-                case MachineType.Nbs130d:
-                case MachineType.Nbs150:
+                case MachineType.Nbs81:
+                case MachineType.Nbs82:
+                case MachineType.Nbs101:
                 case MachineType.Nbs200:
-                case MachineType.Nbs210d:
-                case MachineType.Nbs270d:
                     return new CncLines(Config);
                 case MachineType.Nbs300:
-                case MachineType.Nbs500:
+                case MachineType.Nbs800:
                     return new CncLinesNbs300(Config);
             }
 
-            throw new ArgumentOutOfRangeException();
+            throw new NotSupportedException();
         }
 
         public event EventHandler<EventArgs> Changed;

@@ -154,7 +154,7 @@ namespace ToothDesigner
             foreach (var shapeAndNumber in data.Configuration)
             {
                 data.ToothParameters[varioData].CopyTo(_workspace.TeethParameters[shapeAndNumber.Shape][shapeAndNumber.Number]);
-                _workspace.Vario.AddTooth(shapeAndNumber.Shape, shapeAndNumber.Number);
+                _workspace.Vario.AddTooth((ShapeType)shapeAndNumber.Shape, shapeAndNumber.Number);
                 varioData++;
             }
 

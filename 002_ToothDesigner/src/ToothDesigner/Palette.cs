@@ -7,6 +7,7 @@ using CncView.XyzDrawing;
 using Newtonsoft.Json;
 using ToothDesigner.Properties;
 using ToothDesigner.Serialization;
+using ToothDesigner.Utilities;
 
 namespace ToothDesigner
 {

@@ -262,13 +262,13 @@ namespace ToothDesigner {
 		void SetPictureAutoVisibility() {
 			// Only pictures linked to a tooth are affected; free pictures keep their visibility.
 			var shown = from p in Pictures.List
-						select new { p, tag = (PictureTag)p.Tag } into a
+						select new { p, tag = (Utilities.PictureTag)p.Tag } into a
 						where a.tag.ToothLink is not null
 						where a.tag!.ToothLink.Shape == _activeShape && a.tag!.ToothLink.Index == _activeTooth
 						select a.p;
 
 			var hidden = from p in Pictures.List
-						 select new { p, tag = (PictureTag)p.Tag } into a
+						 select new { p, tag = (Utilities.PictureTag)p.Tag } into a
 						 where a.tag!.ToothLink is not null
 						 where a.tag.ToothLink.Shape != _activeShape || a.tag.ToothLink.Index != _activeTooth
 						 select a.p;

@@ -12,6 +12,9 @@ using ToothDesigner.Designer;
 
 namespace ToothDesigner.Controls
 {
+	// The root ToothDesigner.PictureTag/PictureToothLink would shadow the Utilities ones.
+	using ToothDesigner.Utilities;
+
 	partial class PicturesPanel : UserControl
 	{
 		/// <summary>

@@ -11,6 +11,9 @@ using ToothDesigner.Utilities;
 
 namespace ToothDesigner.Serialization
 {
+    // The root ToothDesigner.PictureTag/PictureToothLink would shadow the Utilities ones.
+    using ToothDesigner.Utilities;
+
     /// <summary>
     /// Serialized workspace document holding teeth, vario list, marks, pictures and wheel settings.
     /// </summary>

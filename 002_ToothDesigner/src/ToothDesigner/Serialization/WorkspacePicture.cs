@@ -6,6 +6,9 @@ using ToothDesigner.Utilities;
 
 namespace ToothDesigner.Serialization
 {
+    // The root ToothDesigner.PictureTag/PictureToothLink would shadow the Utilities ones.
+    using ToothDesigner.Utilities;
+
     /// <summary>
     /// JSON form of a reference picture; the image itself is stored only as a path plus relative
     /// hint.

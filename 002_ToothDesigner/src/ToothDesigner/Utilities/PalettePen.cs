@@ -9,6 +9,14 @@ namespace ToothDesigner.Utilities
         {
         }
 
+        public PalettePen(Color color) : this(color, 1)
+        {
+        }
+
+        public PalettePen(int color) : this(color, 1)
+        {
+        }
+
         public PalettePen(Color color, float width)
         {
             Color = color;
