@@ -12,7 +12,6 @@ using ToothDesigner.Designer;
 
 namespace ToothDesigner.Controls
 {
-	// The root ToothDesigner.PictureTag/PictureToothLink would shadow the Utilities ones.
 	using ToothDesigner.Utilities;
 
 	partial class PicturesPanel : UserControl

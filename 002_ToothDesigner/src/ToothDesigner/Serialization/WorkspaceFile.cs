@@ -11,7 +11,6 @@ using ToothDesigner.Utilities;
 
 namespace ToothDesigner.Serialization
 {
-    // The root ToothDesigner.PictureTag/PictureToothLink would shadow the Utilities ones.
     using ToothDesigner.Utilities;
 
     /// <summary>
