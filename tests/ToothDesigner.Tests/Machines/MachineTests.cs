@@ -7,7 +7,7 @@ namespace ToothDesigner.Tests.Machines
 {
     public class MachineTests
     {
-        private const uint Cnbs = 1, Kbs = 3, Nbs = 4;
+        private const uint AppCnbs = 1, AppKbs = 3, AppNbs = 4;
 
         private static IMachine FromData(uint app, uint model) =>
             Machine.DefaultFromId(new MachineId(MachineTypeInfo.FromData(app, model), MachineId.SupportedModelVersion));
@@ -15,14 +15,14 @@ namespace ToothDesigner.Tests.Machines
         [Fact]
         public void IdentityGivesThatModelsConfigAndLimits()
         {
-            var nbs300 = FromData(Nbs, 1);
+            var nbs300 = FromData(AppNbs, 1);
             Assert.Equal(MachineType.Nbs300, ((Nbs)nbs300).Model);
             Assert.Equal(BmsType.TPES, nbs300.BMS);
             Assert.True(nbs300.Orovnavac);
             Assert.Equal(97.0, nbs300.LimXP);
             Assert.Equal(-100.0, nbs300.LimZN);
 
-            var nbs81 = FromData(Cnbs, 3);
+            var nbs81 = FromData(AppCnbs, 3);
             Assert.Equal(MachineType.Nbs81, ((Nbs)nbs81).Model);
             Assert.Equal(BmsType.CPPI, nbs81.BMS);
             Assert.False(nbs81.Orovnavac);
@@ -33,10 +33,10 @@ namespace ToothDesigner.Tests.Machines
         [Fact]
         public void IdentityWithoutModelIsRefused()
         {
-            Assert.False(MachineTypeInfo.IsSupported(MachineTypeInfo.FromData(Kbs, 1)));
-            Assert.Throws<ArgumentException>(() => FromData(Kbs, 1));
-            Assert.Throws<ArgumentException>(() => FromData(Nbs, 0));
-            Assert.Throws<ArgumentException>(() => FromData(Nbs, 9));
+            Assert.False(MachineTypeInfo.IsSupported(MachineTypeInfo.FromData(AppKbs, 1)));
+            Assert.Throws<ArgumentException>(() => FromData(AppKbs, 1));
+            Assert.Throws<ArgumentException>(() => FromData(AppNbs, 0));
+            Assert.Throws<ArgumentException>(() => FromData(AppNbs, 9));
         }
 
         [Fact]
