@@ -12,6 +12,8 @@ using ToothDesigner.Designer;
 
 namespace ToothDesigner.Controls
 {
+	using ToothDesigner.Utilities;
+
 	partial class PicturesPanel : UserControl
 	{
 		/// <summary>
