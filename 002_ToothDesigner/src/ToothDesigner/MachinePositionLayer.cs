@@ -108,10 +108,16 @@ namespace ToothDesigner {
 
 		// ==========IToolPositionDisplay========
 
-		// Point3D Position {get;}
+		// Point3D Position {get; set;}
 		// Position of the axes or the current laser position
 
-		public Point3D Position => _position;
+		public Point3D Position {
+			get => _position;
+			set {
+				_position = value;
+				Dirty = true;
+			}
+		}
 
 		// double ToolRadius {get; set;}
 		// Size of the tool or the laser spot
@@ -133,9 +139,6 @@ namespace ToothDesigner {
 
 		private bool _dirty;
 		private Bitmap _bitmap = new Bitmap(1, 1, PixelFormat.Format32bppPArgb);
-		/// <summary>
-		/// Position is read here but never assigned in this class.
-		/// </summary>
 		private Point3D _position = Point3D.Zero;
 		private double _toolRadius = 0.1;
 		/// <summary>

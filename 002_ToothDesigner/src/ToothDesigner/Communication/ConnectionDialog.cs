@@ -7,7 +7,7 @@ namespace ToothDesigner.Communication
 
     using ToothDesigner.Utilities;
 
-    public class ConnectionDialog : Form
+    internal class ConnectionDialog : Form
     {
         private readonly Workspace workspace;
 
@@ -62,11 +62,11 @@ namespace ToothDesigner.Communication
                 {
                     // Buttons stay disabled while awaiting, so a second connect cannot start in
                     // parallel.
-                    var id = await this.workspace.Connection.Connect();
-                    this.workspace.Machine.Id = id;
                     using (var conn = this.workspace.Connection.Open())
                     {
-                        await conn.ReadTechParams(this.workspace.Machine);
+                        var id = await this.workspace.Connection.Connect(conn);
+                        this.workspace.Machine.SetNewMachine(id, this.workspace.Machine.Config);
+                        await this.workspace.Machine.Config.LoadParameters(conn);
                     }
                 }
                 catch (ConnectionException ex)
