@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests drive the program's internal classes.
+[assembly: InternalsVisibleTo("ToothDesigner.Tests")]
