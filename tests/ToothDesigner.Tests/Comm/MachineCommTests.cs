@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -36,6 +37,20 @@ namespace ToothDesigner.Tests.Comm
             Assert.Equal(30017u, id.SerialNumber);
             Assert.Equal("3.12", id.SoftwareVersionString);
             Assert.True(manager.Connected);
+        }
+
+        [Fact]
+        public async Task HelperReadsTheActiveToothIntoTheWorkspace()
+        {
+            using var machine = StartMachine(File.ReadAllText("machine.txt") + "\nteeth * 11.5\n");
+            var workspace = new Workspace(new Size(400, 300));
+            workspace.Connection.Hostname = "127.0.0.1";
+            var steps = "";
+
+            await new MainFormCommHelper(workspace, null).CommGetToothParams(() => steps += "pre ", () => steps += "post");
+
+            Assert.Equal(11.5, workspace.ActiveParameters[ToothParameter.Roztec]);
+            Assert.Equal("pre post", steps);
         }
 
         [Fact]
