@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Drawing2D;
 using CncView.Geometry;
-using CncView.Resources;
 using CncView.XyzDrawing;
 
 namespace ToothDesigner.ToothShapes

@@ -289,6 +289,15 @@ namespace ToothDesigner.ToothShapes
                 target.CisloRadku = 50;
             }
 
+            GenerateCncTooth(target, posun);
+            GenerateCncEnd(target);
+        }
+
+        /// <summary>
+        /// Writes the grinding of this tooth, from the pass cycle to the wheel leaving the tooth.
+        /// </summary>
+        public void GenerateCncTooth(CncLines target, Point2D posun)
+        {
             var savedRetractY = target.CyklusZubuPred(Parameters);
 
             target.FeedModificationEnabled = true;
@@ -313,7 +322,7 @@ namespace ToothDesigner.ToothShapes
                 // Sets FeedAct to the rapid-profile feed before the chamfer. FeedAct is reset to
                 // FeedNormal below, after the chamfer is done.
                 FeedAct = FeedZrych;
-                target.IsoKodSrazeniGrotu(GrotStart, GrotEnd, FeedNormal, posun);
+                target.IsoKodSrazeniGrotu(GrotStart, GrotEnd, FeedAct, posun);
                 ToolTrajectoryEndsNearFace = true;
             }
 
@@ -321,6 +330,13 @@ namespace ToothDesigner.ToothShapes
             FeedAct = FeedNormal;
 
             target.AkcePoNabrouseni(Parameters, ToolTrajectoryEndsNearFace, ToothZMin.X);
+        }
+
+        /// <summary>
+        /// Writes the end of the main program, the subroutines and the end-of-file mark.
+        /// </summary>
+        public void GenerateCncEnd(CncLines target)
+        {
             target.PridejRadek("R10=R10+1 R200=R200+1 R201=R201+1");
             target.Konec(Parameters, ToothZMin.X);
 
@@ -594,6 +610,8 @@ namespace ToothDesigner.ToothShapes
 
                 break;
             }
+            // The moves read FeedAct, so each pass starts with its normal feed.
+            FeedAct = FeedNormal;
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace ToothDesigner.ToothShapes
     /// A mixed-tooth sequence. Each entry's N always equals its list position, because every edit
     /// rebuilds the list through AddTooth.
     /// </summary>
-    internal class VarioTooth
+    internal partial class VarioTooth
     {
         public const int DefaultNumber = 900;
 
