@@ -31,7 +31,7 @@ namespace ToothDesigner.ToothShapes
                         [ToothParameter.ZimniCyklu] = false
                     },
                     Roztec = 10,
-                    Hloubka = 0,
+                    Hloubka = 4,
                     UhelCela = 10,
                     DelkaCela = 2,
                     Radius1 = 0,

@@ -41,5 +41,21 @@ namespace ToothDesigner.Utilities
         }
 
         #endregion Coordinate transformation
+
+        #region Intersection
+
+        /// <summary>
+        /// Where the line leaves the circle: of the two crossings, the one further along the line's
+        /// direction. Both coordinates are NaN when they do not meet.
+        /// </summary>
+        public static Point2D Intersection(Line line, Point2D centre, double radius)
+        {
+            double fx = line.Point.X - centre.X, fy = line.Point.Y - centre.Y;
+            var half = fx * Math.Cos(line.Angle) + fy * Math.Sin(line.Angle);
+            var root = Math.Sqrt(half * half - (fx * fx + fy * fy - radius * radius));
+            return Point2D.Move(line.Point, line.Angle, -half + root);
+        }
+
+        #endregion Intersection
     }
 }
