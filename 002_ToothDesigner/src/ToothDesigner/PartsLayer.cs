@@ -250,7 +250,6 @@ namespace ToothDesigner
                 ((IMarksManager)this).Add(mark);
             }
 
-            _marksIndex += marks.Count;
             Dirty = true;
         }
 

@@ -15,8 +15,10 @@ namespace ToothDesigner.ToothShapes
             var distance = Point2D.Distance(_last, b);
             var n = rapid ? Math.Sign(distance) : (int)Math.Ceiling(distance / _step);
             var a = _last;
-            for (var i = 1; i <= n; i++)
+            for (var i = 1; i < n; i++)
                 _points.Add(new Point2D(a.X + (b.X - a.X) * i / n, a.Y + (b.Y - a.Y) * i / n));
+            if (n > 0)
+                _points.Add(b);
             _last = b;
         } //AddLineSF
 

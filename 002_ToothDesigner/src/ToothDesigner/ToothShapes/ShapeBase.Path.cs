@@ -233,6 +233,11 @@ namespace ToothDesigner.ToothShapes
             ToothZMin = PtsT.Take(12).Aggregate((min, p) => p.X < min.X ? p : min);
         }
 
+        /// <summary>
+        /// True when the back start, point 9, lies beyond and above the end of the bottom, point 4.
+        /// </summary>
+        protected bool BackStartsAfterBottom => PtsS[9].X > PtsS[4].X && PtsS[9].Y > PtsS[4].Y;
+
         protected void Check(bool failed, PtsGeneratorMessage message)
         {
             if (failed)

@@ -32,7 +32,7 @@ namespace ToothDesigner.ToothShapes
             p.RadiusC3 = _r3 = CalculateConvexBack(centre2, p.Radius2, p.Radius3);
 
             Check(p.PolomerBrusu > p.Radius2, PtsGeneratorMessage.GrWheelR1_gt_R2ofL1);
-            Check(!(PtsS[9].Y > PtsS[4].Y && _r3 > 0), PtsGeneratorMessage.ShapeBackTooLongL1);
+            Check(!(BackStartsAfterBottom && _r3 > 0), PtsGeneratorMessage.ShapeBackTooLongL1);
             FinishPoints();
         }
 

@@ -54,7 +54,7 @@ namespace ToothDesigner.ToothShapes
             Check(double.IsNaN(centre.X), PtsGeneratorMessage.ShapeUnsufficientR1R2orFaceLength);
             Check(p.PolomerBrusu > _r2, PtsGeneratorMessage.GrWheelR1_gt_R1ofL2);
             Check(p.PolomerBrusu2 > _r2, PtsGeneratorMessage.GrWheelR2_gt_R1ofL2);
-            Check(!(PtsS[9].Y > PtsS[4].Y && _r3 > 0), PtsGeneratorMessage.ShapeBackTooLongL2);
+            Check(!(BackStartsAfterBottom && _r3 > 0), PtsGeneratorMessage.ShapeBackTooLongL2);
             FinishPoints();
         }
 

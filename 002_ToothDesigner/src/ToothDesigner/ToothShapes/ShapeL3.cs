@@ -32,7 +32,7 @@ namespace ToothDesigner.ToothShapes
             Check(p.PolomerBrusu > p.Radius1, PtsGeneratorMessage.GrWheelR1_gt_R1ofL3);
             Check(p.PolomerBrusu2 > p.Radius2, PtsGeneratorMessage.GrWheelR2_gt_R2ofL3);
             Check(p.PolomerBrusu2 > _r3, PtsGeneratorMessage.GrWheelR2_gt_R3ofL3);
-            Check(!(PtsS[9].Y > PtsS[4].Y && _r3 > 0), PtsGeneratorMessage.ShapeBackTooLongL3);
+            Check(!(BackStartsAfterBottom && _r3 > 0), PtsGeneratorMessage.ShapeBackTooLongL3);
             FinishPoints();
         }
 

@@ -70,7 +70,7 @@ namespace ToothDesigner.ToothShapes
             PtsT[C4] = Point2D.Move(PtsT[C5], Grad90, Odskok);
             PtsT[C7] = Point2D.Move(PtsT[C6], Grad90, Odskok);
 
-            Check(!(PtsS[9].Y > PtsS[4].Y), PtsGeneratorMessage.ShapeBackTooLongL5);
+            Check(!BackStartsAfterBottom, PtsGeneratorMessage.ShapeBackTooLongL5);
             FinishPoints();
 
             // The path of the chosen method gives the start and end.
