@@ -34,7 +34,7 @@ namespace ToothDesigner.Tests.Shapes
             var points = interpolator.Points;
             Assert.Equal((int)Math.Ceiling(Math.PI / 2 / 0.05), points.Count);
             Assert.All(points, p => Assert.Equal(1, Point2D.Distance(p, new Point2D(cx, cy)), 9));
-            Assert.All(points.Zip(points.Skip(1), Point2D.Distance), d => Assert.True(d <= 0.05));
+            Assert.All(points.Zip(points.Skip(1), (a, b) => Point2D.Distance(a, b)), d => Assert.True(d <= 0.05));
             Assert.Equal(new Point2D(0, 1), points.Last());
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using CncView.Geometry;
@@ -41,7 +42,7 @@ namespace ToothDesigner.Tests.Shapes
             Assert.NotEmpty(interpolator.Points);
             // L5 moves between its flanks with rapid moves, which are not stepped.
             if (type != ShapeType.Shape5)
-                Assert.All(interpolator.Points.Zip(interpolator.Points.Skip(1), Point2D.Distance), d => Assert.True(d <= 0.01 + 1e-9, d.ToString()));
+                Assert.All(interpolator.Points.Zip(interpolator.Points.Skip(1), (a, b) => Point2D.Distance(a, b)), d => Assert.True(d <= 0.01 + 1e-9, d.ToString()));
 
             // Twice the size keeps the tooth sound and doubles its depth.
             shape.Magnify(2);
@@ -62,21 +63,22 @@ namespace ToothDesigner.Tests.Shapes
         }
 
         [Theory]
-        [InlineData(ShapeType.Shape4, ToothParameter.PolomerBrusu, 2.0, ShapeBase.PtsGeneratorMessage.GrWheelR1_gt_R1ofL4)]
-        [InlineData(ShapeType.Shape4, ToothParameter.PolomerBrusu2, 2.0, ShapeBase.PtsGeneratorMessage.GrWheelR2_gt_R1ofL4)]
-        [InlineData(ShapeType.Shape6, ToothParameter.Radius2, 50.0, ShapeBase.PtsGeneratorMessage.ShapeR2ofL6TooBig)]
-        [InlineData(ShapeType.Shape6, ToothParameter.UhelNapojeniR1R2, 120.0, ShapeBase.PtsGeneratorMessage.GrWheelR1R2AngleTooBig)]
-        [InlineData(ShapeType.Shape1, ToothParameter.DelkaTylu, 9.0, ShapeBase.PtsGeneratorMessage.ShapeBackTooLongL1)]
-        [InlineData(ShapeType.Shape8, ToothParameter.HloubkaZubu, 1.6, ShapeBase.PtsGeneratorMessage.ShapeR1CausesNegativeFaceLength)]
+        [InlineData(ShapeType.Shape4, ToothParameter.PolomerBrusu, 2.0, nameof(ShapeBase.PtsGeneratorMessage.GrWheelR1_gt_R1ofL4))]
+        [InlineData(ShapeType.Shape4, ToothParameter.PolomerBrusu2, 2.0, nameof(ShapeBase.PtsGeneratorMessage.GrWheelR2_gt_R1ofL4))]
+        [InlineData(ShapeType.Shape6, ToothParameter.Radius2, 50.0, nameof(ShapeBase.PtsGeneratorMessage.ShapeR2ofL6TooBig))]
+        [InlineData(ShapeType.Shape6, ToothParameter.UhelNapojeniR1R2, 120.0, nameof(ShapeBase.PtsGeneratorMessage.GrWheelR1R2AngleTooBig))]
+        [InlineData(ShapeType.Shape1, ToothParameter.DelkaTylu, 9.0, nameof(ShapeBase.PtsGeneratorMessage.ShapeBackTooLongL1))]
+        [InlineData(ShapeType.Shape8, ToothParameter.HloubkaZubu, 1.6, nameof(ShapeBase.PtsGeneratorMessage.ShapeR1CausesNegativeFaceLength))]
         public void WrongInputFailsTheCheckWithItsMessage(ShapeType type, ToothParameter parameter, double value,
-            ShapeBase.PtsGeneratorMessage message)
+            string message)
         {
             var parameters = Defaults(type);
             parameters[parameter] = value;
             var shape = ShapeBase.Factory(type, parameters);
             shape.CalculateToothPoints();
 
-            Assert.Contains(message, shape.PtsGenMessages);
+            Assert.Contains((ShapeBase.PtsGeneratorMessage)Enum.Parse(typeof(ShapeBase.PtsGeneratorMessage), message),
+                shape.PtsGenMessages);
             Assert.False(shape.CheckSanity());
         }
     }
