@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using CncView.Geometry;
 using CncView.XyzDrawing;
 
@@ -225,12 +224,18 @@ namespace ToothDesigner.ToothShapes
 
         /// <summary>
         /// Derives the face, back, grot, approach and winter points from PtsT, and ToothZMin, the
-        /// wheel-centre point with the lowest Z.
+        /// point of the tool path with the lowest Z.
         /// </summary>
         protected void FinishPoints()
         {
             GenWinterAndGrot();
-            ToothZMin = PtsT.Take(12).Aggregate((min, p) => p.X < min.X ? p : min);
+            var zMin = PtsT[0];
+            ToolPath((move, i, r) =>
+            {
+                if (PtsT[i].X < zMin.X)
+                    zMin = PtsT[i];
+            });
+            ToothZMin = zMin;
         }
 
         /// <summary>
