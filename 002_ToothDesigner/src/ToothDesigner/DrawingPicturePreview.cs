@@ -12,6 +12,8 @@ using Timer=System.Windows.Forms.Timer;
 
 namespace ToothDesigner
 {
+    using ToothDesigner.Utilities;
+
     internal class DrawingPicturePreview : Form
     {
         private const int   MarkSize = 10;

@@ -8,10 +8,11 @@ using CncView.Geometry;
 using CncView.XyzDrawing;
 using ToothDesigner.Properties;
 using ToothDesigner.Utilities;
-using ToothDesigner.Designer;
 
 namespace ToothDesigner.Controls
 {
+	using ToothDesigner.Utilities;
+
 	partial class PicturesPanel : UserControl
 	{
 		/// <summary>
@@ -156,6 +157,53 @@ namespace ToothDesigner.Controls
 
 			foreach (ColumnHeader column in picturesBox.Columns)
 				column.Width = -2;
+		}
+
+		/// <summary>
+		/// Selection change: the editors are enabled and filled from the selected image, or disabled
+		/// when nothing is selected.
+		/// </summary>
+		void OnActiveChange (object sender, ListViewItemSelectionChangedEventArgs e)
+		{
+			var selected = picturesBox.SelectedItems.Count > 0;
+			removeSelectedButton.Enabled = selected;
+			pictureModifyBox.Enabled = selected;
+			openImagePreviewButton.Enabled = selected;
+			if (selected)
+				ShowImage (_manager.List[picturesBox.SelectedItems[0].Index]);
+		}
+
+		/// <summary>
+		/// The manager's Changed event: the row is refreshed, and the editors too when the row is the
+		/// selected one.
+		/// </summary>
+		void OnChanged (object sender, DataItemChangedEventArgs e)
+		{
+			var image = _manager.List[e.Index];
+			var item = picturesBox.Items[e.Index];
+			item.Text = image.Description;
+			item.SubItems[1].Text = image.Position.ToString ();
+			item.Checked = image.IsVisible;
+
+			if (item.Selected)
+				ShowImage (image);
+		}
+
+		/// <summary>
+		/// Fills the editors from the image; _updating keeps their change events from writing back.
+		/// </summary>
+		void ShowImage (DrawingPicture image)
+		{
+			_updating++;
+			descriptionTextBox.Text = image.Description;
+			visible.Checked = image.IsVisible;
+			gamma.Value = (decimal)image.Gamma;
+			rotation.Value = (decimal)image.Rotation;
+			transparency.Value = image.Transparency;
+			zoom.Value = (decimal)image.Zoom;
+			positionX.Value = (decimal)image.Position.X;
+			positionY.Value = (decimal)image.Position.Y;
+			_updating--;
 		}
 
 		void OnBoxKeyDown (object sender, KeyEventArgs e)

@@ -11,6 +11,8 @@ using ToothDesigner.Utilities;
 
 namespace ToothDesigner.Serialization
 {
+    using ToothDesigner.Utilities;
+
     /// <summary>
     /// Serialized workspace document holding teeth, vario list, marks, pictures and wheel settings.
     /// </summary>

@@ -6,6 +6,8 @@ using ToothDesigner.Utilities;
 
 namespace ToothDesigner.Serialization
 {
+    using ToothDesigner.Utilities;
+
     /// <summary>
     /// JSON form of a reference picture; the image itself is stored only as a path plus relative
     /// hint.
