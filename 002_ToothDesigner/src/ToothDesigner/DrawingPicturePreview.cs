@@ -12,8 +12,6 @@ using Timer=System.Windows.Forms.Timer;
 
 namespace ToothDesigner
 {
-    using ToothDesigner.Utilities;
-
     internal class DrawingPicturePreview : Form
     {
         private const int   MarkSize = 10;
@@ -58,7 +56,7 @@ namespace ToothDesigner
         public DrawingPicturePreview(DrawingPicture picture, IPictureManager manager, double defaultPitch)
             : this()
         {
-            var tag = (PictureTag)picture.Tag;
+            var tag = (Utilities.PictureTag)picture.Tag;
             if (tag.DrawingData == null) {
                 tag.DrawingData = new PictureDrawingData();
             }
