@@ -209,7 +209,7 @@ namespace ToothDesigner
 
         public void BackupSaveShape(FileDialog fileDialog)
         {
-            // Suggests a name from the shape number, e.g. shape 3 with extension "json" gives
+            // Suggests a name from the shape number, e.g. shape 3 with extension ".json" gives
             // "L3.json".
             fileDialog.FileName = $"L{(int)_workspace.ActiveShape}.{fileDialog.DefaultExt}";
             if (fileDialog.ShowDialog(_form) != DialogResult.OK)
