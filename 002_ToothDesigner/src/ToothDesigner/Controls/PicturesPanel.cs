@@ -244,6 +244,9 @@ namespace ToothDesigner.Controls
 			if (e.Index >= 0)
 			{
 				picturesBox.Items.RemoveAt (e.Index);
+				// Mono raises no selection change when the selected row goes, so the editors are
+				// set from the remaining selection here.
+				OnActiveChange (picturesBox, null);
 				return;
 			}
 
