@@ -490,6 +490,8 @@ namespace ToothDesigner
             // 
             this.distanceUpDown.DecimalPlaces = 3;
             this.distanceUpDown.Margin = new System.Windows.Forms.Padding(0, 4, 0, 2);
+            // Mono's tool strip sizes a hosted NumericUpDown to its spinner alone without this.
+            this.distanceUpDown.NumericUpDownControl.MinimumSize = new System.Drawing.Size(80, 0);
             this.distanceUpDown.Name = "distanceUpDown";
             resources.ApplyResources(this.distanceUpDown, "distanceUpDown");
             // 
