@@ -211,7 +211,7 @@ namespace ToothDesigner
         {
             // Suggests a name from the shape number, e.g. shape 3 with extension ".json" gives
             // "L3.json".
-            fileDialog.FileName = $"L{(int)_workspace.ActiveShape}.{fileDialog.DefaultExt}";
+            fileDialog.FileName = $"L{(int)_workspace.ActiveShape}{fileDialog.DefaultExt}";
             if (fileDialog.ShowDialog(_form) != DialogResult.OK)
             {
                 return;
@@ -248,7 +248,7 @@ namespace ToothDesigner
         {
             // Same scheme with the tooth added, e.g. shape 3 tooth 5 gives "L3-T5" plus the
             // extension.
-            fileDialog.FileName = $"L{(int)_workspace.ActiveShape}-T{_workspace.ActiveTooth}.{fileDialog.DefaultExt}";
+            fileDialog.FileName = $"L{(int)_workspace.ActiveShape}-T{_workspace.ActiveTooth}{fileDialog.DefaultExt}";
             if (fileDialog.ShowDialog(_form) != DialogResult.OK)
             {
                 return;
@@ -291,7 +291,7 @@ namespace ToothDesigner
                 return;
             }
 
-            fileDialog.FileName = "Vario " + _workspace.Vario.Name + "." + fileDialog.DefaultExt;
+            fileDialog.FileName = "Vario " + _workspace.Vario.Name + fileDialog.DefaultExt;
             if (fileDialog.ShowDialog(_form) != DialogResult.OK)
             {
                 return;
@@ -324,7 +324,7 @@ namespace ToothDesigner
         public void CncSaveFile(FileDialog fileDialog)
         {
             // The default name uses the shape's enum name, not its number as the backup names do.
-            var filein = $"Tooth_{_workspace.ActiveShape}_{_workspace.ActiveTooth}.{fileDialog.DefaultExt}";
+            var filein = $"Tooth_{_workspace.ActiveShape}_{_workspace.ActiveTooth}{fileDialog.DefaultExt}";
             fileDialog.FileName = filein;
 
             var ret = fileDialog.ShowDialog(_form);
@@ -414,7 +414,7 @@ namespace ToothDesigner
                 case VarioToothValidity.Ok:
                     // The default name is the machine model and the vario name, e.g. "M1_Set" plus
                     // the extension.
-                    var filein = _workspace.Machine.Id.ModelName + "_" + _workspace.Vario.Name + "." + fileDialog.DefaultExt;
+                    var filein = _workspace.Machine.Id.ModelName + "_" + _workspace.Vario.Name + fileDialog.DefaultExt;
                     fileDialog.FileName = filein;
                     break;
             }
