@@ -465,7 +465,14 @@ namespace ToothDesigner
                 return;
             }
 
-            var filename = dialog.FileName;
+            LoadProject(dialog.FileName);
+        }
+
+        /// <summary>
+        /// Loads a project file without a dialog, as for a file named on the command line.
+        /// </summary>
+        public void LoadProject(string filename)
+        {
             try
             {
                 var json = File.ReadAllText(filename);
