@@ -398,7 +398,7 @@ namespace ToothDesigner
 			gridStepMenuItem.DropDownItems.Add(this.gridStepBox);
 			gridStepMenuItem.Name = "gridStepMenuItem";
 			resources.ApplyResources(gridStepMenuItem, "gridStepMenuItem");
-			this.gridStepBox.Items.AddRange(new object[] { "0.1", "0.5", "1", "2", "5", "10" });
+			this.gridStepBox.Items.AddRange(new object[] { "0", "0.1", "0.5", "1", "2", "5", "10" });
 			this.gridStepBox.Name = "gridStepBox";
 			this.gridStepBox.TextChanged += this.ChangeGridStep;
 			this.marksVisibleMenuItem.CheckOnClick = true;

@@ -397,7 +397,7 @@ namespace ToothDesigner
 
 		private void ChangeGridStep(object sender, EventArgs e)
 		{
-			if (!_refreshing && double.TryParse(gridStepBox.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out var step) && step > 0)
+			if (!_refreshing && double.TryParse(gridStepBox.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out var step) && step >= 0)
 			{
 				_workspace.Grid.Step = step;
 			}
