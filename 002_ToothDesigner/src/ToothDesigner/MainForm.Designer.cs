@@ -711,6 +711,7 @@ namespace ToothDesigner
 			resources.ApplyResources(this.openImageDialog, "openImageDialog");
 			this.pageSetupDialog.EnableMetric = true;
 			this.printDialog.UseEXDialog = true;
+			this.printPreviewDialog.ClientSize = new System.Drawing.Size(800, 850);
 			this.printPreviewDialog.Name = "printPreviewDialog";
 			//
 			// MainForm

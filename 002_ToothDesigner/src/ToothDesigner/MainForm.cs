@@ -190,6 +190,7 @@ namespace ToothDesigner
 				row.ReadOnly = !enabled;
 				row.DefaultCellStyle.ForeColor = enabled ? SystemColors.ControlText : SystemColors.GrayText;
 			}
+			parameterGrid.Invalidate();
 
 			var vario = _workspace.Vario;
 			var selected = varioList.SelectedIndex;
@@ -197,8 +198,7 @@ namespace ToothDesigner
 			varioList.Items.Clear();
 			foreach (var tooth in vario.Teeth)
 			{
-				varioList.Items.Add(string.Format(Strings.GetString("VarioEntry"), tooth.N + 1,
-					_workspace.TeethParameters[tooth.Shape][tooth.Index].DisplayName, (int)tooth.Shape, tooth.Index + 1));
+				varioList.Items.Add($"{tooth.N + 1}. {_workspace.TeethParameters[tooth.Shape][tooth.Index].DisplayName}");
 			}
 			varioList.SelectedIndex = Math.Min(selected, varioList.Items.Count - 1);
 			varioList.EndUpdate();
