@@ -24,7 +24,7 @@ internal class ToothBackupSet
         Values = new List<ToothBackupValue>();
         Shape = (int)shape;
         Tooth = toothIndex;
-        Name = parameters.Name;
+        Name = parameters.ProgramName;
 
         foreach (var par in parameters.Fields)
         {
@@ -48,7 +48,7 @@ internal class ToothBackupSet
     {
         // A missing or empty name keeps the current name.
         if (!string.IsNullOrEmpty(Name))
-            parameters.Name = Name;
+            parameters.ProgramName = Name;
 
         foreach (var i in parameters.Fields)
         {
