@@ -71,7 +71,7 @@ namespace ToothDesigner.Tests.Panels
 
             Assert.Equal(0.2, picture.Zoom, 6);
             Assert.Equal(-53.13, picture.Rotation, 2);
-            Assert.Equal(new Point3D(10, 10, 0), picture.RotationCenter);
+            Assert.Equal(new Point3D(10.0, 10.0, 0.0), picture.RotationCenter);
             Assert.Equal(Point3D.Zero, picture.Position);
         }
 
