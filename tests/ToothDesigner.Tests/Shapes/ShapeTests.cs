@@ -53,6 +53,29 @@ namespace ToothDesigner.Tests.Shapes
         }
 
         [Fact]
+        public void WorkspaceUpdatesEveryShapeAndToothAsSound()
+        {
+            using (var workspace = new Workspace(new Size(400, 300)))
+            {
+                int updates = 0, errors = 0;
+                workspace.SanityChecked += (sender, e) =>
+                {
+                    updates++;
+                    errors += e.HasError ? 1 : 0;
+                };
+                foreach (var type in workspace.TeethParameters.Shapes)
+                {
+                    workspace.ActiveShape = type;
+                    for (var tooth = 0; tooth < 10; tooth++)
+                        workspace.ActiveTooth = tooth;
+                }
+
+                Assert.True(updates >= 80, updates.ToString());
+                Assert.Equal(0, errors);
+            }
+        }
+
+        [Fact]
         public void PlaceholderL0HasNoOutline()
         {
             var shape = ShapeBase.Factory(ShapeType.Shape0, Defaults(ShapeType.Shape0));
