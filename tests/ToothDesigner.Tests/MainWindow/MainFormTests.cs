@@ -140,7 +140,11 @@ namespace ToothDesigner.Tests.MainWindow
                     }, null);
                 }
 
+                // The result is posted to the context current at the start, which Pump serves.
+                var context = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 _form.StartUpdateCheck($"http://127.0.0.1:{port}/appcast.json");
+                SynchronizationContext.SetSynchronizationContext(context);
                 Pump(() => _messages.Count > 0);
             }
 
