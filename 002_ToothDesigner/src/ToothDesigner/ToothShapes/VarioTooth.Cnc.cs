@@ -18,9 +18,7 @@ namespace ToothDesigner.ToothShapes
             var shapes = new List<ShapeBase>();
             foreach (var ti in _teeth)
             {
-                var shape = ShapeBase.Factory(ti.Shape, _teethParameters[ti.Shape][ti.Index]);
-                shape.CalculateToothPoints();
-                shapes.Add(shape);
+                shapes.Add(CalculatedShape(ti));
             }
 
             var first = shapes[0];
