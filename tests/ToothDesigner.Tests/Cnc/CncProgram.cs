@@ -13,12 +13,15 @@ namespace ToothDesigner.Tests.Cnc
     /// </summary>
     internal static class CncProgram
     {
+        /// <summary>
+        /// The generator the program picks for the model.
+        /// </summary>
         public static CncLines Generator(MachineType type)
         {
-            var machine = new Nbs(type, 0);
-            return type == MachineType.Nbs300 || type == MachineType.Nbs800
-                ? new CncLinesNbs300(machine)
-                : new CncLines(machine);
+            var id = new MachineId(type, MachineId.SupportedModelVersion);
+            var machine = new Machine();
+            machine.SetNewMachine(id, Machine.DefaultFromId(id));
+            return machine.CreateCncGenerator();
         }
 
         public static string ForTooth(MachineType type, ShapeType shape, System.Action<ToothParameters> change = null)
