@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Text;
 using CncView.Geometry;
-using CncView.Resources;
 using CncView.XyzDrawing;
 using ToothDesigner.Properties;
 using ToothDesigner.ToothShapes;
