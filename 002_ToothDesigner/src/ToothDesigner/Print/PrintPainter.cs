@@ -67,8 +67,7 @@ namespace ToothDesigner.Print
 
         public void DrawLine(Point pt1, Point pt2, int alpha)
         {
-            Pen pen = PenOf(_pen, NamedPens);
-            using (var alphaPen = new Pen(Color.FromArgb(alpha, pen.Color), pen.Width))
+            using (var alphaPen = AlphaPenOf(_pen, NamedPens, alpha))
             {
                 _context.DrawLine(alphaPen, pt1, pt2);
             }
