@@ -44,8 +44,9 @@ namespace ToothDesigner.Tests.Layers
             Assert.False(Drawn(area, t, 0, 20));
             Assert.False(Drawn(area, t, 27, -30));
 
-            area.SetPoints(Path(20));
-            Assert.True(Drawn(area, t, 0, 20));
+            // Out to x = 20 and back to 0: the turn is kept although the path ends on its chord.
+            area.SetPoints(Path(20).Concat(Path(20).Reverse().Take(2000)));
+            Assert.True(Drawn(area, t, 22, 23));
             Assert.False(Drawn(area, t, 0, -30));
         }
 
