@@ -15,6 +15,9 @@ namespace CncView.XyzDrawing {
 
     protected override void OnMouseMove(MouseEventArgs e) {
       base.OnMouseMove(e);
+      // The scale is otherwise set only on paint, so a move before the first paint or right after
+      // a zoom would be converted with a missing or stale scale.
+      _transformations.UpdateCoordinateSystem();
 
       switch(_activeMouseMode) {
       case MouseMode.SelectDragZoom:
