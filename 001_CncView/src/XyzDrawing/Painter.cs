@@ -28,13 +28,13 @@ namespace CncView.XyzDrawing {
         /// <summary>
         /// FillEllipse with an index wraps around this list, so index 4 gives Brown.
         /// </summary>
-        private static readonly List<Brush> IndexedBrushes = new List<Brush>() { Brushes.Yellow, Brushes.Brown, Brushes.Gray };
+        internal static readonly List<Brush> IndexedBrushes = new List<Brush>() { Brushes.Yellow, Brushes.Brown, Brushes.Gray };
 
         /// <summary>
         /// Pens, brushes and fonts are static and shared by all painters, so they must never be
         /// disposed.
         /// </summary>
-        private static readonly Dictionary<NamedBrush, Brush> NamedBrushes = new Dictionary<NamedBrush, Brush>() {
+        internal static readonly Dictionary<NamedBrush, Brush> NamedBrushes = new Dictionary<NamedBrush, Brush>() {
             { NamedBrush.None, Brushes.Transparent },
             { NamedBrush.Black, Brushes.Black },
             { NamedBrush.White, Brushes.White },
@@ -58,13 +58,13 @@ namespace CncView.XyzDrawing {
             { NamedBrush.WheelCenter, Brushes.Black },
         };
 
-        private static readonly Dictionary<NamedFont, Font> NamedFonts = new Dictionary<NamedFont, Font>() {
+        internal static readonly Dictionary<NamedFont, Font> NamedFonts = new Dictionary<NamedFont, Font>() {
             { NamedFont.SansSerif10, new Font(FontFamily.GenericSansSerif, 10) },
             { NamedFont.GridText, new Font(FontFamily.GenericSansSerif, 8) },
             { NamedFont.PositionText, new Font(FontFamily.GenericSansSerif, 10) },
         };
 
-        private static readonly Dictionary<NamedPen, Pen> NamedPens = new Dictionary<NamedPen, Pen>() {
+        internal static readonly Dictionary<NamedPen, Pen> NamedPens = new Dictionary<NamedPen, Pen>() {
             { NamedPen.None, new Pen(Color.Transparent) },
             { NamedPen.Part, new Pen(Color.Black, 1) },
             { NamedPen.SelectedPart, new Pen(Color.Blue, 1) },

@@ -43,7 +43,7 @@ namespace ToothDesigner.Tests.Comm
         public async Task HelperReadsTheActiveToothIntoTheWorkspace()
         {
             using var machine = StartMachine(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "machine.txt")) + "\nteeth * 11.5\n");
-            var workspace = new Workspace(new Size(400, 300));
+            using var workspace = new Workspace(new Size(400, 300));
             workspace.Connection.Hostname = "127.0.0.1";
             var steps = "";
 

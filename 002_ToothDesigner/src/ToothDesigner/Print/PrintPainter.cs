@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using System.Reflection;
 using CncView.XyzDrawing;
 
 namespace ToothDesigner.Print
@@ -15,12 +14,11 @@ namespace ToothDesigner.Print
     /// </summary>
     internal class PrintPainter : PainterBase, IPainter, IDisposable
     {
-        // Painter keeps its tables private; they are read once so that print and screen draw with
-        // the same objects.
-        private static readonly Dictionary<NamedPen, Pen> NamedPens = PainterTable<Dictionary<NamedPen, Pen>>("NamedPens");
-        private static readonly Dictionary<NamedBrush, Brush> NamedBrushes = PainterTable<Dictionary<NamedBrush, Brush>>("NamedBrushes");
-        private static readonly Dictionary<NamedFont, Font> NamedFonts = PainterTable<Dictionary<NamedFont, Font>>("NamedFonts");
-        private static readonly List<Brush> IndexedBrushes = PainterTable<List<Brush>>("IndexedBrushes");
+        // Print and screen draw with the same objects.
+        private static readonly Dictionary<NamedPen, Pen> NamedPens = Painter.NamedPens;
+        private static readonly Dictionary<NamedBrush, Brush> NamedBrushes = Painter.NamedBrushes;
+        private static readonly Dictionary<NamedFont, Font> NamedFonts = Painter.NamedFonts;
+        private static readonly List<Brush> IndexedBrushes = Painter.IndexedBrushes;
 
         private readonly Graphics _context;
 
@@ -117,11 +115,6 @@ namespace ToothDesigner.Print
         public void FillPolygon(NamedBrush brushName, Point[] points)
         {
             _context.FillPolygon(BrushOf(brushName, NamedBrushes), points);
-        }
-
-        private static T PainterTable<T>(string name)
-        {
-            return (T)typeof(Painter).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
     }
 }
