@@ -140,12 +140,12 @@ namespace ToothDesigner.Tests.MainWindow
                     }, null);
                 }
 
-                // The result is posted to the context current at the start, which Pump serves.
+                // With no context current at the start, the result arrives on a pool thread.
                 var context = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                SynchronizationContext.SetSynchronizationContext(null);
                 _form.StartUpdateCheck($"http://127.0.0.1:{port}/appcast.json");
                 SynchronizationContext.SetSynchronizationContext(context);
-                Pump(() => _messages.Count > 0);
+                for (var i = 0; i < 1000 && _messages.Count == 0; i++) Thread.Sleep(10);
             }
 
             var message = Assert.Single(_messages);
