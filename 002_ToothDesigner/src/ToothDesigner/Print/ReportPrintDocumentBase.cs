@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using ToothDesigner.Properties;
@@ -8,6 +9,18 @@ namespace ToothDesigner.Print
     {
         public Font BaseFont { get; set; }
         public string Description { get; set; }
+
+        /// <summary>
+        /// Mono keeps OriginAtMargins but leaves the page origin at the paper corner, so the
+        /// documents move it to the margin corner themselves there.
+        /// </summary>
+        protected static void MoveOriginToMargins(PrintPageEventArgs e)
+        {
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                e.Graphics.TranslateTransform(e.MarginBounds.Left, e.MarginBounds.Top);
+            }
+        }
 
         /// <summary>
         /// Stores the font and margins in user settings. Saving to disk happens elsewhere.

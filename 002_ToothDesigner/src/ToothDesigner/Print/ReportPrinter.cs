@@ -134,6 +134,7 @@ namespace ToothDesigner.Print
 			e.Graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
 			e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 			e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
+			MoveOriginToMargins(e);
 			try
 			{
 				using (ReportPrinter painter = new ReportPrinter(_tooth, e.Graphics, this, e.MarginBounds, BaseFont, Description))

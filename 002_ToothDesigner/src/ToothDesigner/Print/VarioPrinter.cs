@@ -229,6 +229,7 @@ namespace ToothDesigner.Print
 			e.Graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
 			e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 			e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
+			MoveOriginToMargins(e);
 			try
 			{
 				// Layout that cannot fit any page cancels the job.
