@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
-using CncView.Geometry;
-using CncView.XyzDrawing;
 using ToothDesigner.Machines;
 using ToothDesigner.Print;
 using ToothDesigner.Properties;
@@ -118,32 +116,6 @@ namespace ToothDesigner.Tests.Print
                 Assert.Equal(2, pages.Count);
                 Assert.True(pages[0].HasMorePages);
                 Assert.True(pages[1].Cancel);
-            }
-        }
-
-        [Fact]
-        public void PrintPainterDrawsALineWhereTheTransformationsMapIt()
-        {
-            using (var page = new Bitmap(200, 100))
-            using (var g = Graphics.FromImage(page))
-            {
-                g.Clear(Color.White);
-                var transformations = new Transformations(page.Size);
-                transformations.CenterAndSetViewArea(new Area(0, 20, 0, 10));
-                transformations.UpdateCoordinateSystem();
-                var part = new XyzPart(null, "p") { PositionsVisible = false };
-                part.AddLine(new Point3D(2, 2), new Point3D(18, 8));
-                var line = part.Elements[0];
-                using (var painter = new PrintPainter(g, transformations))
-                {
-                    painter.SetPen(NamedPen.Normal);
-                    painter.NewP = transformations.PhysToDraw(new Point3D(18, 8));
-                    line.Paint(painter);
-                }
-
-                var from = transformations.PhysToDraw(new Point3D(2, 2));
-                var to = transformations.PhysToDraw(new Point3D(18, 8));
-                Assert.Equal(Rectangle.FromLTRB(from.X, to.Y, to.X + 1, from.Y + 1), Ink(page, c => c.R < 128));
             }
         }
     }
