@@ -36,11 +36,11 @@ namespace ToothDesigner
                 return;
             }
 
-            var backupFile = new TeethBackupFile();
+            List<IGrouping<ShapeType, PersistentTooth>> groupings;
 
             try
             {
-                backupFile.LoadFile(fileDialog.FileName);
+                groupings = BackupRead(fileDialog.FileName, shape, toothIndex);
             }
             catch (Exception exception) when (
                 exception is IOException ||
@@ -54,18 +54,6 @@ namespace ToothDesigner
 
                 return;
             }
-
-            // Only levels 1 to 8 are taken; entries outside that range are dropped without notice,
-            // and a null shape or tooth index means "no filter".
-            var groupings = backupFile.Teeth
-                .Where(v => 
-                    (!shape.HasValue || v.Level == shape.Value) &&
-                    (!toothIndex.HasValue || v.Index == toothIndex.Value) &&
-                    (int)v.Level >= 1 && 
-                    (int)v.Level <= 8)
-                .GroupBy(v => v.Level)
-                .OrderBy(v => v.Key)
-                .ToList();
 
             // Reached both when the file holds no teeth and when the filters exclude every tooth.
             if (!groupings.Any())
@@ -108,6 +96,28 @@ namespace ToothDesigner
             }
         }
 
+        /// <summary>
+        /// Reads the backup <paramref name="fileName"/> and returns its teeth that pass the
+        /// filters, grouped by level; a file that breaks the schema throws JsonException.
+        /// </summary>
+        internal static List<IGrouping<ShapeType, PersistentTooth>> BackupRead(string fileName, ShapeType? shape, int? toothIndex)
+        {
+            var backupFile = new TeethBackupFile();
+            backupFile.LoadFile(fileName);
+
+            // Only levels 1 to 8 are taken; entries outside that range are dropped without notice,
+            // and a null shape or tooth index means "no filter".
+            return backupFile.Teeth
+                .Where(v => 
+                    (!shape.HasValue || v.Level == shape.Value) &&
+                    (!toothIndex.HasValue || v.Index == toothIndex.Value) &&
+                    (int)v.Level >= 1 && 
+                    (int)v.Level <= 8)
+                .GroupBy(v => v.Level)
+                .OrderBy(v => v.Key)
+                .ToList();
+        }
+
         public void BackupLoadVario(FileDialog fileDialog)
         {
             if (fileDialog.ShowDialog(_form) != DialogResult.OK)
@@ -115,7 +125,14 @@ namespace ToothDesigner
                 return;
             }
 
-            var filename = fileDialog.FileName;
+            BackupLoadVario(fileDialog.FileName);
+        }
+
+        /// <summary>
+        /// Loads the vario set file <paramref name="filename"/> without a dialog.
+        /// </summary>
+        public void BackupLoadVario(string filename)
+        {
             VarioParametersFile data;
             try
             {
@@ -177,6 +194,14 @@ namespace ToothDesigner
                 return;
             }
 
+            BackupSaveAll(fileDialog.FileName);
+        }
+
+        /// <summary>
+        /// Saves all teeth as a backup to <paramref name="fileName"/> without a dialog.
+        /// </summary>
+        public void BackupSaveAll(string fileName)
+        {
             var backupFile = new TeethBackupFile
             {
                 Machine = _workspace.Machine.Id.Type,
@@ -193,7 +218,7 @@ namespace ToothDesigner
 
             try
             {
-                backupFile.SaveFile(fileDialog.FileName);
+                backupFile.SaveFile(fileName);
             }
             catch (Exception exception) when (
                 exception is IOException ||
@@ -217,6 +242,14 @@ namespace ToothDesigner
                 return;
             }
 
+            BackupSaveShape(fileDialog.FileName);
+        }
+
+        /// <summary>
+        /// Saves the active shape's teeth as a backup to <paramref name="fileName"/> without a dialog.
+        /// </summary>
+        public void BackupSaveShape(string fileName)
+        {
             var backupFile = new TeethBackupFile
             {
                 Machine = _workspace.Machine.Id.Type,
@@ -230,7 +263,7 @@ namespace ToothDesigner
 
             try
             {
-                backupFile.SaveFile(fileDialog.FileName);
+                backupFile.SaveFile(fileName);
             }
             catch (Exception exception) when (
                 exception is IOException ||
@@ -254,6 +287,14 @@ namespace ToothDesigner
                 return;
             }
 
+            BackupSaveTooth(fileDialog.FileName);
+        }
+
+        /// <summary>
+        /// Saves the active tooth as a backup to <paramref name="fileName"/> without a dialog.
+        /// </summary>
+        public void BackupSaveTooth(string fileName)
+        {
             var backupFile = new TeethBackupFile
             {
                 Machine = _workspace.Machine.Id.Type,
@@ -264,7 +305,7 @@ namespace ToothDesigner
 
             try
             {
-                backupFile.SaveFile(fileDialog.FileName);
+                backupFile.SaveFile(fileName);
             }
             catch (Exception exception) when (
                 exception is IOException ||
@@ -297,8 +338,14 @@ namespace ToothDesigner
                 return;
             }
 
-            var filename = fileDialog.FileName;
+            BackupSaveVario(fileDialog.FileName);
+        }
 
+        /// <summary>
+        /// Saves the vario set to <paramref name="filename"/> without a dialog.
+        /// </summary>
+        public void BackupSaveVario(string filename)
+        {
             // Only IOException is caught here; anything else the serializer throws is passed on to
             // the caller.
             var ser = new XmlSerializer(typeof(VarioParametersFile));
@@ -350,6 +397,15 @@ namespace ToothDesigner
                 return;
             }
 
+            CncSaveFile(tooth, filename);
+        }
+
+        /// <summary>
+        /// Writes the CNC program of <paramref name="tooth"/>, whose points are calculated, to
+        /// <paramref name="filename"/> without a dialog or a sanity check.
+        /// </summary>
+        public void CncSaveFile(ShapeBase tooth, string filename)
+        {
             string text;
             try
             {
