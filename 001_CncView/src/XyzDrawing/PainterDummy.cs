@@ -24,71 +24,14 @@ namespace CncView.XyzDrawing {
 
         private readonly Stopwatch _stopwatch = new Stopwatch();
 
-        private static readonly List<Brush> IndexedBrushes = new List<Brush>() { Brushes.Yellow, Brushes.Brown, Brushes.Gray };
+        // The same tables as Painter, so an unknown key fails the same way.
+        private static readonly List<Brush> IndexedBrushes = Painter.IndexedBrushes;
 
-        private static readonly Dictionary<NamedBrush, Brush> NamedBrushes = new Dictionary<NamedBrush, Brush>() {
-            { NamedBrush.None, Brushes.Transparent },
-            { NamedBrush.Black, Brushes.Black },
-            { NamedBrush.White, Brushes.White },
-            { NamedBrush.Yellow, Brushes.Yellow },
-            { NamedBrush.Red, Brushes.Red },
-            { NamedBrush.LightGray, Brushes.LightGray },
-            { NamedBrush.Background, Brushes.Black },
-            { NamedBrush.BackgroundHighlighted, SystemBrushes.ControlLight },
-            { NamedBrush.GridText, Brushes.DimGray },
-            { NamedBrush.MachineArea, Brushes.White },
-            { NamedBrush.MachineSetup, Brushes.Black },
-            { NamedBrush.MachineSetupHighlighted, Brushes.White },
-            { NamedBrush.Material, Brushes.LightBlue },
-            { NamedBrush.MaterialHighlighted, Brushes.LightSeaGreen },
-            { NamedBrush.PositionText, Brushes.Black },
-            { NamedBrush.Stone, new SolidBrush(Color.FromArgb(96, Color.Gray)) },
-            { NamedBrush.Tool, new SolidBrush(Color.FromArgb(128, Color.Orange)) },
-            { NamedBrush.ToothBase, Brushes.LightGray },
-            { NamedBrush.ToothSide, Brushes.Yellow },
-            { NamedBrush.ToothSideHighlighted, Brushes.Red },
-            { NamedBrush.WheelCenter, Brushes.Black },
-        };
+        private static readonly Dictionary<NamedBrush, Brush> NamedBrushes = Painter.NamedBrushes;
 
-        private static readonly Dictionary<NamedFont, Font> NamedFonts = new Dictionary<NamedFont, Font>() {
-            { NamedFont.SansSerif10, new Font(FontFamily.GenericSansSerif, 10) },
-            { NamedFont.GridText, new Font(FontFamily.GenericSansSerif, 8) },
-            { NamedFont.PositionText, new Font(FontFamily.GenericSansSerif, 10) },
-        };
+        private static readonly Dictionary<NamedFont, Font> NamedFonts = Painter.NamedFonts;
 
-        private static readonly Dictionary<NamedPen, Pen> NamedPens = new Dictionary<NamedPen, Pen>() {
-            { NamedPen.None, new Pen(Color.Transparent) },
-            { NamedPen.Part, new Pen(Color.Black, 1) },
-            { NamedPen.SelectedPart, new Pen(Color.Blue, 1) },
-            { NamedPen.Grid, new Pen(Color.DarkGray, 1) },
-            { NamedPen.Axis, new Pen(Color.Black, 1) },
-            { NamedPen.Cs, new Pen(Color.Black, 2) },
-            { NamedPen.Mark, new Pen(Color.Red, 1) },
-            { NamedPen.G0, new Pen(Color.Red, 1) },
-            { NamedPen.BackgroundHighlighted, new Pen(Color.Black, 1) },
-            { NamedPen.BackgroundHighlighted1, new Pen(Color.Blue, 1) },
-            { NamedPen.CsNull, new Pen(Color.Blue, 1) },
-            { NamedPen.Debug, new Pen(Color.Red, 1) },
-            { NamedPen.Debug1, new Pen(Color.Black, 1) },
-            { NamedPen.DimLines, new Pen(Color.LightGray, 1) },
-            { NamedPen.Dimmed, new Pen(Color.LightGray, 1) },
-            { NamedPen.Green, new Pen(Color.Green, 1) },
-            { NamedPen.GridText, new Pen(Color.DimGray, 1) },
-            { NamedPen.Lines, new Pen(Color.Black, 1) },
-            { NamedPen.MachineMargin, new Pen(Color.DarkGray, 2) },
-            { NamedPen.MachineSetup, new Pen(Color.DarkGray, 1) },
-            { NamedPen.MachineSetupHighlighted, new Pen(Color.Black, 1) },
-            { NamedPen.Normal, new Pen(Color.Black, 1) },
-            { NamedPen.OriginalView, new Pen(Color.Black, 1) },
-            { NamedPen.Red, new Pen(Color.Red, 1) },
-            { NamedPen.StoneOutline, new Pen(Color.DimGray, 1) },
-            { NamedPen.Tool, new Pen(Color.DarkOrange, 1) },
-            { NamedPen.ToothBase, new Pen(Color.Red, 1) },
-            { NamedPen.ToothSide, new Pen(Color.Black, 1) },
-            { NamedPen.ToothSideHighlighted, new Pen(Color.Black, 2) },
-            { NamedPen.WheelCenter, new Pen(Color.Black, 1) },
-            { NamedPen.XyzPartLines, new Pen(Color.Black, 1) },
-        };
+        private static readonly Dictionary<NamedPen, Pen> NamedPens = Painter.NamedPens;
 
         public PainterDummy(string id, Image image, Transformations transformator, bool reducedQuality)
             : base(transformator) {
