@@ -793,7 +793,7 @@ namespace ToothDesigner
 		private System.Windows.Forms.OpenFileDialog openImageDialog;
 		private System.Windows.Forms.PageSetupDialog pageSetupDialog;
 		private System.Windows.Forms.PrintDialog printDialog;
-		private System.Windows.Forms.PrintPreviewDialog printPreviewDialog;
+		internal System.Windows.Forms.PrintPreviewDialog printPreviewDialog;
 		private System.Windows.Forms.FontDialog fontDialog;
 	}
 }

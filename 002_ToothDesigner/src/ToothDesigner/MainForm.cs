@@ -134,6 +134,11 @@ namespace ToothDesigner
 			connectionLabel.Text = _workspace.Connection.Connected
 				? string.Format(Strings.GetString("Connected"), _workspace.Connection.Hostname)
 				: Strings.GetString("Offline");
+			// The reader halts its polling when the connection drops; a display left on starts again.
+			if (_workspace.PositionReader.Enabled && _workspace.Connection.Connected)
+			{
+				_workspace.PositionReader.Start();
+			}
 			positionDisplayMenuItem.Checked = _workspace.PositionReader.Enabled && _workspace.Connection.Connected;
 		}
 
@@ -292,11 +297,12 @@ namespace ToothDesigner
 		}
 
 		/// <summary>
-		/// Text that does not read as parameters is reported and the tooth keeps its values.
+		/// Text that does not read as parameters is reported and the tooth keeps its values; parameters
+		/// missing from the text and the program number keep the active tooth's values.
 		/// </summary>
 		internal void PasteParameters(string text)
 		{
-			var pasted = new ClipboardParameters();
+			var pasted = new ClipboardParameters(_workspace.ActiveParameters);
 			try
 			{
 				pasted.Deserialize(text);
@@ -307,6 +313,7 @@ namespace ToothDesigner
 				return;
 			}
 
+			pasted.PrgNum = _workspace.ActiveParameters.PrgNum;
 			_workspace.ActiveParameters.CircularBlade = pasted.CircularBlade;
 			_workspace.ActiveParameters.CloneFrom(pasted);
 			_workspace.Update();
@@ -496,17 +503,29 @@ namespace ToothDesigner
 
 		private void PrintToothReport(object sender, EventArgs e) => PrintReport(new ReportPrintDocument(_workspace.ActiveParameters));
 
-		private void PreviewVarioReport(object sender, EventArgs e) => ShowPreview(CreateVarioReport());
+		internal void PreviewVarioReport(object sender, EventArgs e) => ShowPreview(CreateVarioReport());
 
 		private void PrintVarioReport(object sender, EventArgs e) => PrintReport(CreateVarioReport());
 
+		/// <summary>
+		/// An empty vario set is refused before any report is made; the two report steps then do nothing.
+		/// </summary>
 		private VarioReportPrintDocument CreateVarioReport()
 		{
+			if (_workspace.Vario.Teeth.Count == 0)
+			{
+				Ask(Resources.CancelEmptyVario, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return null;
+			}
 			return new VarioReportPrintDocument(_workspace.Vario, _workspace.TeethParameters) { Description = varioDescriptionBox.Text };
 		}
 
 		private void ShowPreview(PrintDocument document)
 		{
+			if (document == null)
+			{
+				return;
+			}
 			using (document)
 			{
 				printPreviewDialog.Document = document;
@@ -516,6 +535,10 @@ namespace ToothDesigner
 
 		private void PrintReport(PrintDocument document)
 		{
+			if (document == null)
+			{
+				return;
+			}
 			using (document)
 			{
 				printDialog.Document = document;

@@ -584,7 +584,11 @@ namespace ToothDesigner
                 return;
             }
 
-            var filename = dialog.FileName;
+            SaveProject(dialog.FileName);
+        }
+
+        public void SaveProject(string filename)
+        {
             // Given the target path so that the file names it records can be written relative to
             // where the project is saved.
             var file = new WorkspaceFile(_workspace, filename);

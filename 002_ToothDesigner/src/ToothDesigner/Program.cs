@@ -42,7 +42,9 @@ namespace ToothDesigner {
 			// An unknown culture name is ignored and the system culture stays.
 			if (!string.IsNullOrEmpty(lLang)) {
 				try {
-					CultureInfo lCulture = new CultureInfo(lLang);
+					// A code without a region ("de") becomes its specific culture, since Mono's page
+					// setup reads the region.
+					CultureInfo lCulture = CultureInfo.CreateSpecificCulture(lLang);
 					CultureInfo.DefaultThreadCurrentCulture = lCulture;
 					CultureInfo.DefaultThreadCurrentUICulture = lCulture;
 				}catch(CultureNotFoundException) {

@@ -88,7 +88,6 @@ namespace ToothDesigner.Tests.CncView
         {
             var before = _t.ViewArea;
             _view.FitToParts(null, EventArgs.Empty);
-            _t.AreaPop();
             Assert.Equal(before, _t.ViewArea);
         }
 

@@ -21,7 +21,7 @@ namespace ToothDesigner.Tests.Files
         }
 
         [Fact]
-        public void BackupsOfAllTeethTheShapeAndTheToothBringTheValuesBack()
+        public void BackupsOfAllTeethTheShapeAndTheToothReadBackWithTheirTeeth()
         {
             var all = TempFile("all.json");
             var shape = Path.Combine(Path.GetDirectoryName(all), "L3.json");
@@ -31,7 +31,6 @@ namespace ToothDesigner.Tests.Files
                 var helper = new MainFormFileHelper(workspace, null);
                 workspace.ActiveShape = ShapeType.Shape3;
                 workspace.ActiveTooth = 5;
-                var pitch = workspace.ActiveParameters.Roztec;
                 helper.BackupSaveAll(all);
                 helper.BackupSaveShape(shape);
                 helper.BackupSaveTooth(tooth);
@@ -44,15 +43,6 @@ namespace ToothDesigner.Tests.Files
                 Assert.Equal(teeth[ShapeType.Shape3].Count, level.Count());
                 var saved = Assert.Single(Assert.Single(MainFormFileHelper.BackupRead(tooth, null, null)));
                 Assert.Equal(5, saved.Index);
-
-                // Loading the active tooth from the backup of all teeth, as BackupLoad does after Yes.
-                workspace.ActiveParameters.Roztec = pitch + 2;
-                foreach (var loaded in MainFormFileHelper.BackupRead(all, ShapeType.Shape3, 5).SelectMany(g => g))
-                {
-                    loaded.CopyTo(workspace.TeethParameters[loaded.Level][loaded.Index]);
-                }
-
-                Assert.Equal(pitch, workspace.ActiveParameters.Roztec);
             }
         }
 

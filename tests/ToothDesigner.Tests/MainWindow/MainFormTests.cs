@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using MachineStandIn;
+using ToothDesigner.Properties;
 using ToothDesigner.ToothShapes;
 using ToothDesigner.Utilities;
 using Xunit;
@@ -80,21 +83,62 @@ namespace ToothDesigner.Tests.MainWindow
         }
 
         [Fact]
-        public void PasteGivesTheCopiedValuesAndBadTextChangesNothing()
+        public void PasteBetweenShapesKeepsTheProgramNumberAndTheValuesNotInTheText()
         {
+            _form.shapeBox.SelectedItem = new ShapeName(ShapeType.Shape8);
+            _form.toothBox.SelectedIndex = 3;
             var copied = Values(Workspace.ActiveParameters);
-            _form.toothBox.SelectedIndex = 2;
+            var pitch = Workspace.ActiveParameters.Roztec;
+            _form.shapeBox.SelectedItem = new ShapeName(ShapeType.Shape3);
+            _form.toothBox.SelectedIndex = 1;
+            var number = Workspace.ActiveParameters.PrgNum;
             Workspace.ActiveParameters.Roztec = 33;
 
             _form.PasteParameters("{ not parameters");
+            _form.PasteParameters("{}");
 
             Assert.Single(_messages);
             Assert.Equal(33, Workspace.ActiveParameters.Roztec);
 
             _form.PasteParameters(copied);
 
-            Assert.Single(_messages);
-            Assert.Equal(copied, Values(Workspace.ActiveParameters));
+            Assert.Equal(pitch, Workspace.ActiveParameters.Roztec);
+            Assert.Equal(number, Workspace.ActiveParameters.PrgNum);
+        }
+
+        [Fact]
+        public void EmptyVarioReportIsRefused()
+        {
+            _form.printPreviewDialog.Shown += (s, e) => ((Form)s).Close();
+
+            _form.PreviewVarioReport(null, EventArgs.Empty);
+
+            Assert.Equal(Resources.CancelEmptyVario, Assert.Single(_messages));
+        }
+
+        [Fact]
+        public void PositionDisplayPollsAgainAfterAReconnect()
+        {
+            using var machine = new MachineController(IPAddress.Loopback,
+                new StringReader("262 4\n264 1\n265 30017\n266 312\n268 8\n4352 6.0 1.0\n"), TextWriter.Null);
+            var display = Workspace.Layers.OfType<MachinePositionLayer>().Single();
+            Workspace.Connection.Hostname = "127.0.0.1";
+            void Connect()
+            {
+                var connecting = Workspace.Connection.Connect(Workspace.Connection.Open());
+                Pump(() => connecting.IsCompleted);
+            }
+
+            Connect();
+            Assert.True(Workspace.PositionReader.Start());
+            Workspace.Connection.Close();
+            var waited = 0;
+            Pump(() => ++waited > 20);
+            Connect();
+            var position = display.Position;
+            Pump(() => display.Position != position);
+
+            Assert.NotEqual(position, display.Position);
         }
 
         [Fact]

@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using CncView.Geometry;
 using CncView.XyzDrawing;
-using Newtonsoft.Json;
-using ToothDesigner.Serialization;
 using Xunit;
 
 namespace ToothDesigner.Tests.Panels
@@ -28,11 +26,10 @@ namespace ToothDesigner.Tests.Panels
                 ((PictureTag)picture.Tag).SourceFile = image;
                 picture.Zoom = 0.5;
                 workspace.Marks.Add(new Point3D(3, 4), DrawingMarkSource.Manual);
-                // What SaveProject writes once its dialog has given the file name.
-                File.WriteAllText(project, JsonConvert.SerializeObject(new WorkspaceFile(workspace, project)));
+                new MainFormFileHelper(workspace, null).SaveProject(project);
             }
 
-            Assert.Contains("\"FileHint\":\"./images/scan.png\"", File.ReadAllText(project));
+            Assert.Contains("\"FileHint\": \"./images/scan.png\"", File.ReadAllText(project));
             Directory.Move(dir, dir + "-moved");
 
             using (var workspace = new Workspace(new Size(400, 300)))

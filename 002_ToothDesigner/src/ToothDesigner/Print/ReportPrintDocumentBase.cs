@@ -12,12 +12,14 @@ namespace ToothDesigner.Print
 
         /// <summary>
         /// Mono keeps OriginAtMargins but leaves the page origin at the paper corner, so the
-        /// documents move it to the margin corner themselves there.
+        /// documents move it to the margin corner themselves there. Mono's printer keeps one
+        /// Graphics, transform included, for all pages, so each page starts from no transform.
         /// </summary>
         protected static void MoveOriginToMargins(PrintPageEventArgs e)
         {
             if (Type.GetType("Mono.Runtime") != null)
             {
+                e.Graphics.ResetTransform();
                 e.Graphics.TranslateTransform(e.MarginBounds.Left, e.MarginBounds.Top);
             }
         }

@@ -569,7 +569,8 @@ namespace ToothDesigner.ToothShapes
         }
 
         /// <summary>
-        /// Only passes 1 and 2 change the feeds. Any other value leaves them unchanged.
+        /// Only passes 1 and 2 change the normal and rapid feeds; every pass, any other value
+        /// included, then sets FeedAct to the normal feed.
         /// </summary>
         public void SetFeeds(int pass)
         {
