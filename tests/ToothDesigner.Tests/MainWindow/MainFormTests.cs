@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using MachineStandIn;
 using ToothDesigner.Properties;
 using ToothDesigner.ToothShapes;
 using ToothDesigner.Utilities;
@@ -39,7 +37,7 @@ namespace ToothDesigner.Tests.MainWindow
 
         public void Dispose() => _form.Dispose();
 
-        private static void Pump(Func<bool> done)
+        internal static void Pump(Func<bool> done)
         {
             for (var i = 0; i < 500 && !done(); i++)
             {
@@ -114,31 +112,6 @@ namespace ToothDesigner.Tests.MainWindow
             _form.PreviewVarioReport(null, EventArgs.Empty);
 
             Assert.Equal(Resources.CancelEmptyVario, Assert.Single(_messages));
-        }
-
-        [Fact]
-        public void PositionDisplayPollsAgainAfterAReconnect()
-        {
-            using var machine = new MachineController(IPAddress.Loopback,
-                new StringReader("262 4\n264 1\n265 30017\n266 312\n268 8\n4352 6.0 1.0\n"), TextWriter.Null);
-            var display = Workspace.Layers.OfType<MachinePositionLayer>().Single();
-            Workspace.Connection.Hostname = "127.0.0.1";
-            void Connect()
-            {
-                var connecting = Workspace.Connection.Connect(Workspace.Connection.Open());
-                Pump(() => connecting.IsCompleted);
-            }
-
-            Connect();
-            Assert.True(Workspace.PositionReader.Start());
-            Workspace.Connection.Close();
-            var waited = 0;
-            Pump(() => ++waited > 20);
-            Connect();
-            var position = display.Position;
-            Pump(() => display.Position != position);
-
-            Assert.NotEqual(position, display.Position);
         }
 
         [Fact]
