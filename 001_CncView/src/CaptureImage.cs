@@ -32,7 +32,7 @@ namespace CncView {
             correctedImage.SetResolution(Image.HorizontalResolution, Image.VerticalResolution);
 
             using (var gr = System.Drawing.Graphics.FromImage(correctedImage)) {
-                var imageAttributes = new ImageAttributes();
+                using var imageAttributes = new ImageAttributes();
                 imageAttributes.SetGamma(Gamma);
 
                 // Three points map the source's upper-left, upper-right and lower-left corners, so

@@ -56,7 +56,7 @@ namespace CncView.XyzDrawing {
             }
 
             var cm = new ColorMatrix();
-            var ia = new ImageAttributes();
+            using var ia = new ImageAttributes();
 
             // The two opacity factors multiply. For example, global 20 and Transparency 50 give
             // 0.8 * 0.5 = 0.4 alpha. Both values are percentages from 0 to 100.

@@ -110,7 +110,7 @@ namespace CncView.XyzDrawing {
 
             _bounds = new Rectangle(0, 0, image.Width, image.Height);
             // The clip matches the image bounds used by the bounds checks.
-            _context.Clip = new Region(_bounds);
+            _context.SetClip(_bounds);
 
             // Drawing starts with the transparent pen until SetPen is called.
             _pen = NamedPen.None;

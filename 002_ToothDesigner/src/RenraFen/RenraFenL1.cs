@@ -66,6 +66,7 @@ namespace RenraFen
             Radius1 *= k;
             DelkaDna *= k;
             Radius2 *= k;
+            Radius3 *= k;
             DelkaTylu *= k;
             // Update regenerates points and trajectories, so every scaled value must be assigned
             // before this call.

@@ -62,6 +62,7 @@ namespace RenraFen
             Hloubka *= k;
             DelkaCela *= k;
             Radius1 *= k;
+            Radius3 *= k;
             DelkaTylu *= k;
             Update();
         }

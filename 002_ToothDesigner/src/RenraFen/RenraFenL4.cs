@@ -62,6 +62,7 @@ namespace RenraFen
             Hloubka *= k;
             DelkaCela *= k;
             Radius1 *= k;
+            DelkaDna *= k;
             DelkaTylu *= k;
             Update();
         }

@@ -266,7 +266,7 @@ public class RenraFenL5 : RenraFen
 		ToolTrajectory.AddFastLine(off + BodyC[4], "4C");
 		ToolTrajectory.AddFastLine(off + BodyC[7], "7C");
 
-		ToolTrajectoryEnd = off + BodyC[4];
+		ToolTrajectoryEnd = off + BodyC[7];
 	}
    
 	//------------------------
@@ -362,7 +362,7 @@ public class RenraFenL5 : RenraFen
 		ToolTrajectory.AddFastLine(off + BodyC[3], "3C");
 		ToolTrajectory.AddFastLine(off + BodyC[7], "7C");
 
-		ToolTrajectoryEnd = off + BodyC[7];
+		ToolTrajectoryEnd = off + BodyC[3];
 	}
    
 	//----------------------

@@ -98,8 +98,9 @@ namespace RenraFen
                 Line lt = new Line(pr, ss);
                 // The line from pr through ss gives the tangent point of the small wheel arc with
                 // Radius1 (contour) and its wheel-centre counterpart.
-                BodyN2_2 = lt.PointInDist(Radius1);
-                BodyC2_2 = lt.PointInDist(Radius1 - PolomerBrusu);
+                // These two points are not in BodyN and BodyC, so they take the offset here.
+                BodyN2_2 = lt.PointInDist(Radius1) + Offset;
+                BodyC2_2 = lt.PointInDist(Radius1 - PolomerBrusu) + Offset;
                 BodyN[3].X = pr.X;
                 BodyN[3].Y = -Hloubka;
                 BodyC[2] = Point2D.Move(BodyN[2], RadUhelCela - Math.PI / 2, PolomerBrusu);

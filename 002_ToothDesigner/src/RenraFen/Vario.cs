@@ -87,6 +87,8 @@ namespace RenraFen
         /// </summary>
         ToothIndex tfirst = new ToothIndex();
         ToothIndex tlast = new ToothIndex(); 
+        // One grey pen for the leading and trailing copies, kept for every Update.
+        readonly Pen psedy = new Pen(Color.FromArgb(110, 110, 110));
 
         public VarioTooth()
         {
@@ -129,7 +131,6 @@ namespace RenraFen
             VarioXyzParts.Clear();
             // An empty list leaves only cleared parts; nothing is drawn.
             if (teeth.Count == 0) return;
-            Pen psedy = new Pen(Color.FromArgb(110, 110, 110));
             Point2D place = new Point2D(0, 10);
             tlast.GetDataFrom(teeth[teeth.Count - 1]);
             RenraFen tt = CreateTooth(tlast, mach);

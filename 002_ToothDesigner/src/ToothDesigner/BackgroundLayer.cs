@@ -72,9 +72,14 @@ namespace ToothDesigner {
 		// ==========IDisposable===========
 
 		// public void Dispose() 
-		// Release the layer bitmap
+		// Release the pictures and the layer bitmap
 
-		public void Dispose() => _bitmap.Dispose();
+		public void Dispose() {
+			foreach (DrawingPicture picture in _backgroundPictures) {
+				picture.Dispose();
+			}
+			_bitmap.Dispose();
+		}
 
 		// ==========ILayer===========
 
@@ -239,8 +244,7 @@ namespace ToothDesigner {
 		// Load the list of picture files
 
 		void IPictureManager.LoadList(ICollection<DrawingPicture> pictures, bool append) {
-			// When append is false, Clear runs first and disposes the existing pictures. When
-			// append is true, the layer is not marked dirty here.
+			// When append is false, Clear runs first and disposes the existing pictures.
 			if (!append) {
 				((IPictureManager)this).Clear();
 			}
@@ -248,6 +252,7 @@ namespace ToothDesigner {
 				_backgroundPictures.Add(picture);
 				PicturesAdded?.Invoke(this, new DataItemChangedEventArgs(_backgroundPictures.Count - 1));
 			}
+			Dirty = true;
 		}
 
 		// void NotifyDataChanged(int index)

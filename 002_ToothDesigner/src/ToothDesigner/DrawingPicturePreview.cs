@@ -167,9 +167,9 @@ namespace ToothDesigner
             if (e.Button != MouseButtons.Left || ModifierKeys != Keys.None || !_drawingEnabled)
                 return;
             // Auto-pan is switched off while dragging so the drag draws a line instead of moving
-            // the image; it is switched back on only when a line is finished.
+            // the image; it is switched back on when the line is finished or dropped.
             previewBox.AutoPan = false;
-            _drawingPointDown = e.Location;
+            _drawingPointDown = _drawingPointMove = e.Location;
             _drawing = true;
         }
 
@@ -187,6 +187,7 @@ namespace ToothDesigner
             // Right button cancels the pending line without storing it.
             if (e.Button == MouseButtons.Right)
             {
+                previewBox.AutoPan = true;
                 _drawing = false;
                 previewBox.Refresh();
                 return;
@@ -345,6 +346,7 @@ namespace ToothDesigner
             previewBox.ZoomOnClick = !drawingEnableButton.Checked;
             _drawingEnabled = drawingEnableButton.Checked;
             // Any drag in progress is dropped when the mode changes.
+            previewBox.AutoPan = true;
             _drawing = false;
         }
 

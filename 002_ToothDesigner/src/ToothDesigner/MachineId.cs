@@ -44,6 +44,7 @@ internal readonly struct MachineId
 
     public uint SerialNumber { get; }
 
+    [JsonProperty]
     private uint SoftwareVersion { get; }
 
     [JsonIgnore]

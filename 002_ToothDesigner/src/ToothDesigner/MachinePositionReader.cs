@@ -36,6 +36,7 @@ namespace ToothDesigner
 
         public void Dispose()
         {
+            _connectionManager.StatusChanged -= OnConnectionStatusChanged;
             _timer?.Dispose();
             _connection?.Dispose();
         }

@@ -295,7 +295,7 @@ namespace ToothDesigner
         }
 
         /// <summary>
-        /// Only visible parts count. An empty part list gives Area.Invalid. Area takes the values
+        /// Only visible parts count. A part list with no visible part gives Area.Invalid. Area takes the values
         /// in the order xMin, xMax, yMin, yMax.
         /// </summary>
         Area IPartsManager.BoundingRect()
@@ -331,6 +331,9 @@ namespace ToothDesigner
                     yMax = partLimits.YMax;
                 }
             }
+
+            if (xMin == undefined)
+                return Area.Invalid;
 
             return new Area(xMin, xMax, yMin, yMax);
         }

@@ -35,7 +35,7 @@ internal class WorkspaceDocument
     /// </summary>
     public void SaveToFile(string fileName)
     {
-        using (var file = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write))
+        using (var file = new FileStream(fileName, FileMode.Create, FileAccess.Write))
         using (var writer = new BsonWriter(file))
         {
             new JsonSerializer().Serialize(writer, this);

@@ -1,4 +1,5 @@
 using System.Linq;
+using CncView.Geometry;
 using ToothDesigner.Machines;
 using ToothDesigner.ToothShapes;
 using Xunit;
@@ -28,6 +29,17 @@ namespace ToothDesigner.Tests.Cnc
             // Every target point goes through the kinematic correction before the move.
             Assert.All(cycle.Where(n => numbered[n].StartsWith("G1 ")), n => Assert.Equal("CALL 4700", numbered[n - 1]));
             Assert.Equal("G53 T1 G0 Y(CP26-R52/2)", numbered[50]);
+        }
+
+        [Fact]
+        public void ArcTooShortForItsChordIsSentWithTheRadiusOfItsCentre()
+        {
+            var generator = CncProgram.Generator(MachineType.Nbs300);
+            generator.LineG1(ShapeBase.AxList.Ax_ZX, ShapeBase.MoveMode.InTooth, new Point2D(0, 0), 100, "");
+            generator.ArcG3(ShapeBase.MoveMode.InTooth, new Point2D(4, 0), 1.9, 100, "");
+
+            // The centre is the chord's midpoint, two from each end.
+            Assert.Contains("R30=2.00 R31=0.00 R32=2.00 ", generator.GetCncCode());
         }
 
         [Theory]

@@ -39,6 +39,20 @@ namespace ToothDesigner.Tests.Cnc
         }
 
         [Fact]
+        public void DeburringRunsAtTheRapidFeed()
+        {
+            var lines = CncProgram.Lines(CncProgram.ForTooth(MachineType.Nbs200, ShapeType.Shape1, p =>
+            {
+                p.BplFeed = 200;
+                p.BplFeedR = 1.5;
+                p.Odjehleni = 1;
+            })).ToList();
+
+            var cut = lines.Skip(lines.FindIndex(l => l.Contains("Laepphase"))).First(l => l.Contains(" G1 "));
+            Assert.Contains(" F300", cut);
+        }
+
+        [Fact]
         public void PitchChangesTheMoves()
         {
             string Moves(double pitch) => string.Join("\n", CncProgram.Lines(

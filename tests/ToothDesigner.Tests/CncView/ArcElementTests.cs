@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using System.Linq;
 using CncView.Geometry;
 using CncView.XyzDrawing;
 using CncView.XyzDrawing.Elements;
@@ -33,6 +34,26 @@ namespace ToothDesigner.Tests.CncView
             Assert.Equal(-90, sweep, 3);
         }
 
+        [Theory]
+        [InlineData(ArcElement.ArcPlane.Xz)]
+        [InlineData(ArcElement.ArcPlane.Yz)]
+        public void ArcOfAnotherPlaneStaysInItsPlaneIn3D(ArcElement.ArcPlane plane)
+        {
+            var t = new Transformations(new Size(200, 200)) { DrawPlane = ViewMode.View3D };
+            t.CenterAndSetViewArea(new Area(-20, 20, -20, 20));
+            t.UpdateCoordinateSystem();
+            var painter = new RecordingPainter(t);
+            Point3D OnArc(double a) => plane == ArcElement.ArcPlane.Xz ? new Point3D(10 * Math.Cos(a), 0, 10 * Math.Sin(a)) : new Point3D(0, 10 * Math.Cos(a), 10 * Math.Sin(a));
+            var arc = new ArcElement(new XyzPart(null, "p"), OnArc(0), OnArc(Math.PI / 2), 10, plane, ArcElement.ArcDir.Ccw, 0);
+
+            arc.Paint(painter);
+
+            // Every drawn point lies on the quarter circle about the origin in the arc's own plane.
+            var circle = Enumerable.Range(0, 901).Select(i => t.PhysToDraw(OnArc(i * Math.PI / 1800))).ToList();
+            Assert.True(painter.Lines.Count > 10);
+            Assert.All(painter.Lines, p => Assert.Contains(circle, c => Math.Abs(c.X - p.X) <= 2 && Math.Abs(c.Y - p.Y) <= 2));
+        }
+
         [Fact]
         public void UnknownArcPlaneThrows()
         {
@@ -46,6 +67,7 @@ namespace ToothDesigner.Tests.CncView
         private class RecordingPainter : PainterBase, IPainter
         {
             public readonly List<(Rectangle, float, float)> Arcs = new List<(Rectangle, float, float)>();
+            public readonly List<Point> Lines = new List<Point>();
 
             public RecordingPainter(Transformations t) : base(t) { }
 
@@ -53,7 +75,7 @@ namespace ToothDesigner.Tests.CncView
             public void DrawEllipse(float x, float y, float width, float height) { }
             public void DrawEllipse(Rectangle rect) { }
             public void DrawImage(Image image, Point[] destPoints, Rectangle srcRect, GraphicsUnit srcUnit, ImageAttributes imageAttr) { }
-            public void DrawLine(Point pt1, Point pt2) { }
+            public void DrawLine(Point pt1, Point pt2) => Lines.Add(pt2);
             public void DrawLine(Pen pen, Point pt1, Point pt2) { }
             public void DrawLine(Point pt1, Point pt2, int alpha) { }
             public void DrawLine(int x1, int y1, int x2, int y2) { }

@@ -71,7 +71,7 @@ namespace ToothDesigner.Tests.Machines
             Assert.False(nbs300.IsBmsAllowed(BmsType.CEEI));
             Assert.True(nbs300.IsBmsAllowed(BmsType.TPES));
             Assert.False(new Nbs(MachineType.Nbs81, 8).IsBmsAllowed(BmsType.TPES));
-            Assert.Throws<ArgumentOutOfRangeException>(() => new Nbs(MachineType.Nbs80, 8).IsBmsAllowed(BmsType.CPPI));
+            Assert.True(new Nbs(MachineType.Nbs80, 8).IsBmsAllowed(BmsType.CPPI));
 
             Assert.True(nbs200.AllowDresser);
             Assert.True(nbs200.AllowPositionDisplay);

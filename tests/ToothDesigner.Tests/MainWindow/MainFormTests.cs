@@ -138,6 +138,7 @@ namespace ToothDesigner.Tests.MainWindow
         [InlineData("99.0.0.0", MessageBoxIcon.Question)]
         [InlineData("25.03.27.0", MessageBoxIcon.Information)]
         [InlineData(null, MessageBoxIcon.Warning)]
+        [InlineData("next", MessageBoxIcon.Warning)]
         public void UpdateCheckResultIsReported(string served, MessageBoxIcon expected)
         {
             var port = FreePort();
@@ -167,7 +168,7 @@ namespace ToothDesigner.Tests.MainWindow
 
             var message = Assert.Single(_messages);
             Assert.Equal(expected, _icon);
-            Assert.Contains(served ?? string.Empty, message);
+            Assert.Contains(expected == MessageBoxIcon.Warning ? string.Empty : served, message);
         }
 
         private static int FreePort()

@@ -61,6 +61,12 @@ namespace ToothDesigner.Tests.Panels
             Assert.Equal(new Point3D(5, 6), picture.Position);
             Assert.Equal(0.25, picture.Zoom);
             Assert.Equal(Color.Red.ToArgb(), ((Bitmap)picture.Image).GetPixel(1, 1).ToArgb());
+
+            // A smaller workspace saved over it leaves nothing of the larger one behind.
+            var empty = Path.GetTempFileName();
+            new WorkspaceDocument().SaveToFile(empty);
+            new WorkspaceDocument().SaveToFile(file);
+            Assert.Equal(File.ReadAllBytes(empty), File.ReadAllBytes(file));
         }
     }
 }

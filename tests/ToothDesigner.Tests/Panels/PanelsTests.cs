@@ -1,7 +1,10 @@
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CncView.Geometry;
+using CncView.XyzDrawing;
+using Newtonsoft.Json.Linq;
 using ToothDesigner.Controls;
 using ToothDesigner.ToothShapes;
 using Xunit;
@@ -73,6 +76,42 @@ namespace ToothDesigner.Tests.Panels
             Assert.Equal(-53.13, picture.Rotation, 2);
             Assert.Equal(new Point3D(10.0, 10.0, 0.0), picture.RotationCenter);
             Assert.Equal(Point3D.Zero, picture.Position);
+        }
+
+        [Fact]
+        public void ClickInDrawModeStoresALineAtTheClickedPoint()
+        {
+            using var workspace = new Workspace(new Size(400, 300));
+            var picture = workspace.Pictures.Add(new Bitmap(100, 100), "scan", Point3D.Zero);
+            using var preview = new DrawingPicturePreview(picture, workspace.Pictures, 10);
+            Tool(preview, "drawingEnableButton").PerformClick();
+            var box = preview.Controls.Find("previewBox", true).Single();
+            void Mouse(string name, int x, int y) =>
+                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+
+            // A drag, then a click with no move: the click's line starts and ends where it was made.
+            Mouse("OnMouseDown", 20, 20);
+            Mouse("OnMouseMove", 40, 40);
+            Mouse("OnMouseUp", 40, 40);
+            Mouse("OnMouseDown", 60, 60);
+            Mouse("OnMouseUp", 60, 60);
+
+            var lines = ((PictureTag)picture.Tag).DrawingData.DrawnLines.Select(JObject.FromObject).ToList();
+            Assert.Equal(2, lines.Count);
+            Assert.NotEqual(lines[0]["StartPoint"].ToString(), lines[0]["EndPoint"].ToString());
+            Assert.Equal(lines[1]["StartPoint"].ToString(), lines[1]["EndPoint"].ToString());
+        }
+
+        [Fact]
+        public void AppendedPicturesMarkTheLayerForRepaint()
+        {
+            using var workspace = new Workspace(new Size(400, 300));
+            var invalidated = 0;
+            ((BackgroundLayer)workspace.Pictures).Invalidated += (sender, e) => invalidated++;
+
+            workspace.Pictures.LoadList(new[] { new DrawingPicture(new Bitmap(8, 8), Point3D.Zero, "scan") }, true);
+
+            Assert.Equal(1, invalidated);
         }
 
         [Fact]

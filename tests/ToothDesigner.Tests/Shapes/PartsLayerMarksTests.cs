@@ -21,5 +21,14 @@ namespace ToothDesigner.Tests.Shapes
 
             Assert.Equal("T_3", marks.List[2].Name);
         }
+
+        [Fact]
+        public void OnlyHiddenPartsHaveNoBoundingArea()
+        {
+            IPartsManager parts = new PartsLayer(new Transformations(new Size(100, 100)), 0);
+            parts.Add(new XyzPart(null, "p") { Visible = false });
+
+            Assert.False(parts.BoundingRect().IsValid);
+        }
     }
 }

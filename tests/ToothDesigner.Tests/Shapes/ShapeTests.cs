@@ -52,6 +52,19 @@ namespace ToothDesigner.Tests.Shapes
             Assert.Equal(2 * (tooth.YMax - tooth.YMin), magnified.YMax - magnified.YMin, 2);
         }
 
+        [Theory]
+        [InlineData(ShapeType.Shape1, ToothParameter.Radius3)]
+        [InlineData(ShapeType.Shape2, ToothParameter.Radius3)]
+        [InlineData(ShapeType.Shape4, ToothParameter.DelkaDna)]
+        public void MagnifyScalesEveryLengthTheShapeOffers(ShapeType type, ToothParameter parameter)
+        {
+            var parameters = Defaults(type);
+            parameters[parameter] = 3;
+            ShapeBase.Factory(type, parameters).Magnify(2);
+
+            Assert.Equal(6, parameters[parameter], 6);
+        }
+
         [Fact]
         public void WorkspaceUpdatesEveryShapeAndToothAsSound()
         {

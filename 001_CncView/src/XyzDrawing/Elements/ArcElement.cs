@@ -6,7 +6,7 @@ namespace CncView.XyzDrawing.Elements
 {
     /// <summary>
     /// Arc move from the previous end point to Pos, drawn as a true arc in its own plane view, as a
-    /// Z-stepped polyline in 3D, and as a plain line in other planes.
+    /// polyline stepped along its third axis in 3D, and as a plain line in other planes.
     /// </summary>
     public class ArcElement : DrawingElement
     {
@@ -275,6 +275,7 @@ namespace CncView.XyzDrawing.Elements
         {
             var arp = new double[3];
             Point artip = default;
+            int a1 = ap == ArcPlane.Yz ? 1 : 0, a2 = ap == ArcPlane.Xz || ap == ArcPlane.Yz ? 2 : 1, a3 = 3 - a1 - a2;
 
             radius = Math.Abs(radius);
 
@@ -283,17 +284,17 @@ namespace CncView.XyzDrawing.Elements
             var w = Math.Atan(1 / painter.MScale / radius);
             if (w < 2 * Math.PI / 180)
                 w = 2 * Math.PI / 180;
-            // Z rises evenly per step so the helix spans the start-to-end Z difference.
-            var az = (pos[2] - oldPos[2]) / Math.Abs(u2 / w);
+            // The third axis rises evenly per step so the helix spans its start-to-end difference.
+            var az = (pos[a3] - oldPos[a3]) / Math.Abs(u2 / w);
             // Negative sweep runs the angle down to u2, positive up to it; which Z end it starts
             // from and the sign of the step depend on the direction.
             if (u2 < 0)
             {
                 if (dir == ArcDir.Ccw)
-                    arp[2] = oldPos[2];
+                    arp[a3] = oldPos[a3];
                 if (dir == ArcDir.Cw)
                 {
-                    arp[2] = pos[2];
+                    arp[a3] = pos[a3];
                     az *= -1;
                 }
 
@@ -302,9 +303,9 @@ namespace CncView.XyzDrawing.Elements
                 // before the rest is drawn.
                 for (; wi >= u2 / 2; wi -= w)
                 {
-                    arp[0] = cx + radius * Math.Cos(-wi - u1);
-                    arp[1] = cy + radius * Math.Sin(-wi - u1);
-                    arp[2] += az;
+                    arp[a1] = cx + radius * Math.Cos(-wi - u1);
+                    arp[a2] = cy + radius * Math.Sin(-wi - u1);
+                    arp[a3] += az;
                     artip = painter.Transformator.PhysToDraw(arp);
                     painter.DrawLine(painter.OldP, artip);
                     painter.OldP = artip;
@@ -325,9 +326,9 @@ namespace CncView.XyzDrawing.Elements
 
                 while (wi >= u2)
                 {
-                    arp[0] = cx + radius * Math.Cos(-wi - u1);
-                    arp[1] = cy + radius * Math.Sin(-wi - u1);
-                    arp[2] += az;
+                    arp[a1] = cx + radius * Math.Cos(-wi - u1);
+                    arp[a2] = cy + radius * Math.Sin(-wi - u1);
+                    arp[a3] += az;
                     artip = painter.Transformator.PhysToDraw(arp);
                     painter.DrawLine(painter.OldP, artip);
                     painter.OldP = artip;
@@ -338,21 +339,21 @@ namespace CncView.XyzDrawing.Elements
             {
                 if (dir == ArcDir.Cw)
                 {
-                    arp[2] = oldPos[2];
+                    arp[a3] = oldPos[a3];
                 }
 
                 if (dir == ArcDir.Ccw)
                 {
-                    arp[2] = pos[2];
+                    arp[a3] = pos[a3];
                     az *= -1;
                 }
 
                 var wi = 0.0;
                 for (; wi <= u2 / 2; wi += w)
                 {
-                    arp[0] = cx + radius * Math.Cos(-wi - u1);
-                    arp[1] = cy + radius * Math.Sin(-wi - u1);
-                    arp[2] += az;
+                    arp[a1] = cx + radius * Math.Cos(-wi - u1);
+                    arp[a2] = cy + radius * Math.Sin(-wi - u1);
+                    arp[a3] += az;
                     artip = painter.Transformator.PhysToDraw(arp);
                     painter.DrawLine(painter.OldP, artip);
                     painter.OldP = artip;
@@ -376,9 +377,9 @@ namespace CncView.XyzDrawing.Elements
                 while (wi <= u2)
                 {
 
-                    arp[0] = cx + radius * Math.Cos(-wi - u1);
-                    arp[1] = cy + radius * Math.Sin(-wi - u1);
-                    arp[2] += az;
+                    arp[a1] = cx + radius * Math.Cos(-wi - u1);
+                    arp[a2] = cy + radius * Math.Sin(-wi - u1);
+                    arp[a3] += az;
                     artip = painter.Transformator.PhysToDraw(arp);
                     painter.DrawLine(painter.OldP, artip);
                     painter.OldP = artip;

@@ -161,7 +161,7 @@ namespace ToothDesigner.Communication
             // 
             resources.ApplyResources(layout, "dialogLayout");
             layout.Controls.Add(serialNumberLabel, 0, 4);
-            layout.Controls.Add(this.serialNumber, 0, 4);
+            layout.Controls.Add(this.serialNumber, 1, 4);
             layout.Controls.Add(hostNameLabel, 0, 0);
             layout.Controls.Add(this.version, 1, 3);
             layout.Controls.Add(swLabel, 0, 3);

@@ -44,12 +44,13 @@ namespace ToothDesigner.Communication {
         /// no half-open connection.
         /// </summary>
         public ModbusAcpuConnection (ConnectionManager manager) {
+            UdpClient socket = null;
             try {
                 this._manager = manager;
 
                 // UDP needs no handshake, so Connect only fixes the remote endpoint; an
                 // unreachable host shows up on the first transaction, not here.
-                UdpClient socket = new UdpClient();
+                socket = new UdpClient();
                 socket.Connect(manager.Hostname, ModbusPort);
 
                 this._modbusMaster = ModbusIpMaster.CreateIp(socket);
@@ -58,6 +59,7 @@ namespace ToothDesigner.Communication {
                 this._modbusMaster.Transport.Retries = ModbusRetries;
             }
             catch (SocketException ex) {
+                socket?.Close();
                 this._manager?.Close();
                 throw new ConnectionException(Resources.ErrorConnectionOpen, ex);
             }

@@ -122,12 +122,14 @@ internal class Cnbs8x : MachineConfigBase, IMachine, IMachineConfig, IParameterM
     public char CloseCom { get; }
 
     /// <summary>
-    /// Only 81, 101, 82 and 200 are handled. Any other model, including 80 and 100, throws.
+    /// 80, 100, 81, 101, 82 and 200 are handled. Any other model throws.
     /// </summary>
     public bool IsBmsAllowed(BmsType type)
     {
         switch (Model)
         {
+            case CnbsModel.Cnbs80:
+            case CnbsModel.Cnbs100:
             case CnbsModel.Cnbs81:
             case CnbsModel.Cnbs101:
                 return type == BmsType.CPPI;
@@ -193,7 +195,7 @@ internal class Cnbs8x : MachineConfigBase, IMachine, IMachineConfig, IParameterM
     public string TpTpesTime => throw new NotImplementedException();
 
     /// <summary>
-    /// Returns false exactly for the parameters mapped to -1 in Map.
+    /// Returns false for the parameters mapped to -1 in Map and for those Map lacks.
     /// </summary>
     public bool IsParameterAllowed(ToothParameter parameter)
     {
@@ -206,7 +208,7 @@ internal class Cnbs8x : MachineConfigBase, IMachine, IMachineConfig, IParameterM
             case ToothParameter.HloubkaZkoseni:
                 return false;
             default:
-                return true;
+                return Map.ContainsKey(parameter);
         }
     }
 

@@ -222,14 +222,16 @@ namespace ToothDesigner.Machines
         #region Methods
 
         /// <summary>
-        /// Handles only the 81, 82, 101, 200, 300 and 800 models. Any other model throws
+        /// Handles the 80, 81, 82, 100, 101, 200, 300 and 800 models. Any other model throws
         /// ArgumentOutOfRangeException.
         /// </summary>
         public bool IsBmsAllowed(BmsType type)
         {
             switch (Model)
             {
+                case MachineType.Nbs80:
                 case MachineType.Nbs81:
+                case MachineType.Nbs100:
                 case MachineType.Nbs101:
                     return type == BmsType.CPPI;
 

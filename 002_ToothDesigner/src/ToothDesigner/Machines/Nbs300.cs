@@ -154,7 +154,7 @@ internal class Nbs300 : MachineConfigBase, IMachine, IMachineConfig, IParameterM
 
     public string TpSawFeedSpeed => "CP57";
 
-    public bool IsParameterAllowed(ToothParameter parameter) => true;
+    public bool IsParameterAllowed(ToothParameter parameter) => Map.ContainsKey(parameter);
 
     /// <summary>
     /// 43 registers, which covers the highest mapped offset, 41.

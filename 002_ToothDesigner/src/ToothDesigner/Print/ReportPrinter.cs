@@ -83,7 +83,7 @@ namespace ToothDesigner.Print
 			G.Transform = t;
 			// The clip keeps geometry outside the computed view area from drawing over the border
 			// or the rest of the page.
-			G.Clip = new Region(new RectangleF(new PointF(0, 0), size));
+			G.SetClip(new RectangleF(new PointF(0, 0), size));
 			using (PrintPainter painter = new PrintPainter(G, transform))
 			{
 				PaintPartList(painter, onlyToothShape, transform);

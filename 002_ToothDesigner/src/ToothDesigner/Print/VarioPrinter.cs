@@ -220,6 +220,7 @@ namespace ToothDesigner.Print
 		{
 			// A new printer per job restarts page state, so reprinting starts again from the first
 			// page.
+			_printer?.Dispose();
 			_printer = new VarioPrinter(_vario, _parameters, this, BaseFont, Description);
 			base.OnBeginPrint(e);
 		}

@@ -590,6 +590,9 @@ namespace ToothDesigner.ToothShapes
             } //if
             CircleRC(PosledniBod, pos, r, -1,
                 out double sx, out double sy, out double u1, out double u2);
+            // CircleRC raises a radius shorter than half the chord; the machine gets the same one.
+            if (Math.Abs(r) < Point2D.Distance(PosledniBod, pos) / 2)
+                r = Point2D.Distance(PosledniBod, pos) / 2;
 
             if (feed > 0)
             {
@@ -623,6 +626,9 @@ namespace ToothDesigner.ToothShapes
 
             CircleRC(PosledniBod, pos, r, 1,
                 out double sx, out double sy, out double u1, out double u2);
+            // CircleRC raises a radius shorter than half the chord; the machine gets the same one.
+            if (Math.Abs(r) < Point2D.Distance(PosledniBod, pos) / 2)
+                r = Point2D.Distance(PosledniBod, pos) / 2;
 
             if (feed > 0)
             {

@@ -53,8 +53,10 @@ namespace ToothDesigner.ToothShapes
             set
             {
                 this._circularBlade = value;
-                // The blade diameter input is enabled only for circular blades.
-                this.Parameters.SetEnable(ToothParameter.PrumerKotouce, value);
+                // The blade diameter input is enabled only for circular blades, in every parameter
+                // set, since the blade is the same whichever tooth is active.
+                foreach (var parameters in this._parameters)
+                    parameters.SetEnable(ToothParameter.PrumerKotouce, value);
             }
         }
 

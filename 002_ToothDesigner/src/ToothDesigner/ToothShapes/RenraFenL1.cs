@@ -47,7 +47,7 @@ namespace ToothDesigner.ToothShapes
 
 
         /// <summary>
-        /// Radius3, the angles and the machine settings are left unscaled.
+        /// The angles and the machine settings are left unscaled.
         /// </summary>
         public override void Magnify(double k)
         {
@@ -57,6 +57,7 @@ namespace ToothDesigner.ToothShapes
             Parameters.Radius1 *= k;
             Parameters.DelkaDna *= k;
             Parameters.Radius2 *= k;
+            Parameters.Radius3 *= k;
             Parameters.DelkaTylu *= k;
         }
 

@@ -37,7 +37,7 @@ namespace ToothDesigner.ToothShapes
         }
 
         /// <summary>
-        /// Scales only pitch, depth, face length, Radius1 and back length.
+        /// Scales only pitch, depth, face length, Radius1, Radius3 and back length.
         /// </summary>
         public override void Magnify(double k)
         {
@@ -45,6 +45,7 @@ namespace ToothDesigner.ToothShapes
             Parameters.Hloubka *= k;
             Parameters.DelkaCela *= k;
             Parameters.Radius1 *= k;
+            Parameters.Radius3 *= k;
             Parameters.DelkaTylu *= k;
         }
 

@@ -30,7 +30,7 @@ namespace ToothDesigner.ToothShapes
         /// </summary>
         public ShapeAndNumber(ToothIndex ti)
         {
-            Level = ti.Shape;
+            Level = (int)ti.Shape;
             Number = ti.Index;
         }
     }

@@ -44,6 +44,7 @@ namespace ToothDesigner.ToothShapes
             Parameters.Radius1 *= k;
             Parameters.DelkaDna *= k;
             Parameters.Radius2 *= k;
+            Parameters.Radius3 *= k;
             Parameters.DelkaTylu *= k;
         }
 

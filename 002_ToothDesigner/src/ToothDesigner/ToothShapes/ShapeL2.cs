@@ -64,6 +64,7 @@ namespace ToothDesigner.ToothShapes
             Parameters.Hloubka *= k;
             Parameters.DelkaCela *= k;
             Parameters.Radius1 *= k;
+            Parameters.Radius3 *= k;
             Parameters.DelkaTylu *= k;
         }
 

@@ -51,6 +51,7 @@ namespace ToothDesigner.ToothShapes
             Parameters.Hloubka *= k;
             Parameters.DelkaCela *= k;
             Parameters.Radius1 *= k;
+            Parameters.DelkaDna *= k;
             Parameters.DelkaTylu *= k;
         }
 

@@ -308,7 +308,7 @@ namespace ToothDesigner.ToothShapes
                     ToothParameter.UhelNapojeniR1R2,
                     48,
                     Resources.ToothMetaUhelNapojeniR1R2,
-                    unitMillimeters,
+                    unitArcDegrees,
                     true,
                     0),
                 new ToothParameterMeta(

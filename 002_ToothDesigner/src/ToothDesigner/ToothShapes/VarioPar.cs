@@ -6,7 +6,7 @@ namespace ToothDesigner.ToothShapes
     /// Gathers the parameter sets chosen for a variable pitch blade, kept in the same order as
     /// vt.Teeth.
     /// </summary>
-    public class VarioPar
+    internal class VarioPar
     {
         public VarioPar()
         {
@@ -20,7 +20,7 @@ namespace ToothDesigner.ToothShapes
                 this.UsedTeeth.Add(shapeAndNumber);
                 // Shape is used as the index into teeth and Index as the index into that shape's
                 // parameter sets; both must be in range.
-                var p = teeth[index.Shape].AllParameters[index.Index];
+                var p = teeth[(int)index.Shape].AllParameters[index.Index];
                 this.Ta.Add(p);
             }
         }

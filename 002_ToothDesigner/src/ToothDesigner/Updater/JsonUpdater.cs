@@ -67,7 +67,7 @@ namespace ToothDesigner.Updater
                 {
                     return;
                 }
-                var process = new Process
+                using var process = new Process
                 {
                     StartInfo = {UseShellExecute = true, FileName = linkUri.AbsoluteUri}
                 };
@@ -123,7 +123,8 @@ namespace ToothDesigner.Updater
                 _lastCheckResult = updateInfo;
                 OnCheckCompleted(new UpdateResult(true, null, newVersionFound, updateInfo));
             }
-            catch (JsonException ex)
+            // A latest version that is not a version number fails the check as a bad feed does.
+            catch (Exception ex) when (ex is JsonException || ex is ArgumentException || ex is FormatException || ex is OverflowException)
             {
                 OnCheckCompleted(new UpdateResult(false, ex, false, null));
             }
