@@ -136,7 +136,7 @@ namespace ToothDesigner.Print
 			t.Translate(LeftColumn + TableBorder.Width, Y + TableBorder.Width);
 			t.Scale(0.01f, 0.01f);
 			G.Transform = t;
-			G.Clip = new Region(new RectangleF(new PointF(0, 0), size));
+			G.SetClip(new RectangleF(new PointF(0, 0), size));
 			using (PrintPainter painter = new PrintPainter(G, t1))
 			{
 				PaintPartList(painter, parts, t1);
