@@ -295,8 +295,8 @@ namespace ToothDesigner
         }
 
         /// <summary>
-        /// Only visible parts count. A part list with no visible part gives Area.Invalid. Area takes the values
-        /// in the order xMin, xMax, yMin, yMax.
+        /// Only visible parts count. A part list with no visible part gives Area.Invalid. Area takes
+        /// the values in the order xMin, xMax, yMin, yMax.
         /// </summary>
         Area IPartsManager.BoundingRect()
         {
