@@ -35,7 +35,7 @@ namespace CncView.XyzDrawing {
             this.undoZoomMenuItem,
             this.addMarkerMenuItem,
             this.addPictureMenuItem});
-      this.contextMenuStrip.Name = "contextMenuStrip1";
+      this.contextMenuStrip.Name = "contextMenuStrip";
       resources.ApplyResources(this.contextMenuStrip, "contextMenuStrip");
       // 
       // fitToPartsMenuItem
