@@ -50,10 +50,13 @@ namespace CncView.XyzDrawing
         /// </summary>
         event EventHandler<DataItemChangedEventArgs> Added;
         /// <summary>
-        /// Adds a captured image; the string parameter acts as the description, as in the other Add
-        /// overloads.
+        /// Adds a captured image.
         /// </summary>
-        DrawingPicture Add(CaptureImage image, string v, Point3D point3D);
+        /// <param name="image">Captured image</param>
+        /// <param name="text">Description of image</param>
+        /// <param name="pos">Position in XY plane</param>
+        /// <returns>Instance of inserted DrawingPicture</returns>
+        DrawingPicture Add(CaptureImage image, string text, Point3D pos);
         /// <summary>
         /// Deletes all images in document.
         /// </summary>

@@ -8,7 +8,7 @@ namespace CncView.XyzDrawing {
     /// the flipped Y mapping use a stale width and height.
     /// </summary>
     public Transformations(Size size) {
-      _control = size;
+      _controlSize = size;
     }
 
     public int YAxis { get; private set; } = 1;
@@ -63,8 +63,8 @@ namespace CncView.XyzDrawing {
     }
 
     public void UpdateSize(Size size) {
-      if (size != _control) {
-        _control = size;
+      if (size != _controlSize) {
+        _controlSize = size;
         Changed?.Invoke(this, EventArgs.Empty);
       }
     }
@@ -146,8 +146,8 @@ namespace CncView.XyzDrawing {
     private void UpdateScale() {
       // A zero-width or zero-height view area divides by zero here and gives an infinite scale,
       // which the limit below then clamps.
-      double mx = _control.Width / (ViewArea.XMax - ViewArea.XMin);
-      double my = _control.Height / (ViewArea.YMax - ViewArea.YMin);
+      double mx = _controlSize.Width / (ViewArea.XMax - ViewArea.XMin);
+      double my = _controlSize.Height / (ViewArea.YMax - ViewArea.YMin);
 
       // The smaller of the two scales wins, so the whole view area fits in both directions.
       MScale = mx;
@@ -158,8 +158,8 @@ namespace CncView.XyzDrawing {
 
         double pcx = (ViewArea.XMax + ViewArea.XMin) / 2.0;
         double pcy = (ViewArea.YMax + ViewArea.YMin) / 2.0;
-        double pmw = _control.Width / MScale;
-        double pmh = _control.Height / MScale;
+        double pmw = _controlSize.Width / MScale;
+        double pmh = _controlSize.Height / MScale;
 
         // Rebuilds the area around the same centre so that the control shows exactly its size at
         // the capped scale.
@@ -202,13 +202,13 @@ namespace CncView.XyzDrawing {
     /// </summary>
     public void CenterAndSetViewArea(in Area area) {
       // establish new drawing scale factor
-      double dsx = _control.Width / (area.XMax - area.XMin);
-      double dsy = _control.Height / (area.YMax - area.YMin);
+      double dsx = _controlSize.Width / (area.XMax - area.XMin);
+      double dsy = _controlSize.Height / (area.YMax - area.YMin);
       double ds = dsx;
       if (dsy < ds) ds = dsy;   // use smaller scale
 
-      double dw = _control.Width / ds;   // new width of view area
-      double dh = _control.Height / ds;  // new height
+      double dw = _controlSize.Width / ds;   // new width of view area
+      double dh = _controlSize.Height / ds;  // new height
 
       double pcx = (area.XMax + area.XMin) / 2.0;
       double pcy = (area.YMax + area.YMin) / 2.0;
@@ -229,7 +229,7 @@ namespace CncView.XyzDrawing {
 
     public int PhysToDrawY(double y) {
       // Flips Y, because screen Y grows downward while physical Y grows upward.
-      return _control.Height - (int)(0.5 + (y - ViewArea.YMin) * MScale);
+      return _controlSize.Height - (int)(0.5 + (y - ViewArea.YMin) * MScale);
     }
 
     public double DrawToPhysX(int ix) {
@@ -240,7 +240,7 @@ namespace CncView.XyzDrawing {
     /// Inverse of PhysToDrawY, without the rounding.
     /// </summary>
     public double DrawToPhysY(int iy) {
-      return ViewArea.YMin - (iy - _control.Height) / MScale;
+      return ViewArea.YMin - (iy - _controlSize.Height) / MScale;
     }
 
     /// <summary>
@@ -343,7 +343,7 @@ namespace CncView.XyzDrawing {
 
     private const int ZoomStackDepth = 20;
 
-    private Size _control;
+    private Size _controlSize;
     private ViewMode _drawPlane;
 
     private readonly AreaStack _zoomStack = new AreaStack(Transformations.ZoomStackDepth);

@@ -380,33 +380,33 @@ namespace CncView.XyzDrawing
 
 
         /// <summary>
-        /// num is passed through to the function element alongside its text index.
+        /// number is passed through to the function element alongside its text index.
         /// </summary>
-        public void AddFunc(Point3D pos, string txt, int num)
+        public void AddFunc(Point3D pos, string txt, int number)
         {
             Text.Add(txt);
-            Elements.Add(new FuncElement(this, pos, Text.Count - 1, num));
+            Elements.Add(new FuncElement(this, pos, Text.Count - 1, number));
         }
 
 
-        public void AddFunc(Point3D pos, int num)
+        public void AddFunc(Point3D pos, int number)
         {
-            Elements.Add(new FuncElement(this, pos, Text.Count - 1, num));
+            Elements.Add(new FuncElement(this, pos, Text.Count - 1, number));
         }
 
 
-        public void AddFunc(Point2D p2, string txt, int num)
+        public void AddFunc(Point2D p2, string txt, int number)
         {
             var pos = new Point3D(p2);
             Text.Add(txt);
-            Elements.Add(new FuncElement(this, pos, Text.Count - 1, num));
+            Elements.Add(new FuncElement(this, pos, Text.Count - 1, number));
         }
 
 
-        public void AddFunc(Point2D p2, int num)
+        public void AddFunc(Point2D p2, int number)
         {
             var pos = new Point3D(p2);
-            Elements.Add(new FuncElement(this, pos, Text.Count - 1, num));
+            Elements.Add(new FuncElement(this, pos, Text.Count - 1, number));
         }
 
 

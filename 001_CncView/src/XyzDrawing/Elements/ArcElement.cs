@@ -191,13 +191,13 @@ namespace CncView.XyzDrawing.Elements
                 || (_plane == ArcPlane.Xz && painter.ActivePlane == ViewMode.vXZ)
                 || (_plane == ArcPlane.Yz && painter.ActivePlane == ViewMode.vYZ) || painter.ActivePlane == ViewMode.v3D)
             {
-	            CircleRc(in @from, in to, _radius, _plane, _dir, out var cx, out var cy, out var u1, out var u2);
+	            CircleRc(in from, in to, _radius, _plane, _dir, out var cx, out var cy, out var u1, out var u2);
                 // Zero radius draws no arc, only the optional position marker.
                 if (_radius != 0)
                 {
                     if (painter.ActivePlane == ViewMode.v3D)
                     {
-	                    Circ_DrawLin(painter, in @from, in to, _radius, _plane, _dir, cx, cy, u1, u2);
+	                    Circ_DrawLin(painter, in from, in to, _radius, _plane, _dir, cx, cy, u1, u2);
                     }
                     else
                     {
