@@ -252,14 +252,11 @@ namespace CncView.XyzDrawing {
     }
 
     public Point3D DrawToUcs(Point pt) {
-      var p = DrawToMcs(pt);
-      return McsToUcs(p);
+      return McsToUcs(DrawToMcs(pt));
     }
 
     public Point3D DrawToWcs(XyzPart part, Point pt) {
-      var p = DrawToMcs(pt);
-      var p1 = McsToUcs(p);
-      return part.UcsToWcs(p1);
+      return part.UcsToWcs(McsToUcs(DrawToMcs(pt)));
     }
 
     /// <summary>

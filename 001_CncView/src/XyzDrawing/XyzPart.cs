@@ -84,8 +84,7 @@ namespace CncView.XyzDrawing
                     Point3D p;
                     if (!useMcs)
                     {
-                        var pos = item.Pos;
-                        p = WcsToUcs(in pos);
+                        p = WcsToUcs(item.Pos);
                     }
                     else
                     {

@@ -314,8 +314,7 @@ namespace CncView.XyzDrawing.Elements
                 if (Part.VectorsVisible && !painter.ReducedQuality)
                 {
 					Point arc = artip;
-                    Point artip2;
-                    artip2 = default(Point);
+                    var artip2 = default(Point);
                     artip2.X = arc.X + (int) (10 * Math.Cos(wi + Math.PI - 0.32));
                     artip2.Y = arc.Y + (int) (10 * Math.Sin(wi + Math.PI - 0.32));
                     painter.DrawLine(arc, artip2);
