@@ -254,8 +254,6 @@ namespace ToothDesigner.ToothShapes
                 return;
             }
 
-            const int C_CALL_OROV = 3000;
-            const int C_PRG_OROV = 990;
             // Starts the dressing subroutine at a fixed line that the CALL in
             // CncCallOrovnaniAMazani targets.
             program.LineNumber = C_CALL_OROV;
@@ -266,7 +264,6 @@ namespace ToothDesigner.ToothShapes
 
         public void CncSubrPromazani(CncLines program)
         {
-            const int C_CALL_PROMAZ = 900;
             program.LineNumber = C_CALL_PROMAZ;
             program.Comment("Oiling movement");
             program.AddCncLine("G53 T0 G60");
@@ -303,7 +300,7 @@ namespace ToothDesigner.ToothShapes
 
             program.AddCncLine("M80");
             // Fixed loop start; CncKonec jumps back here with GOTO C_PAS.
-            program.LineNumber = 100;
+            program.LineNumber = C_PAS;
             program.Comment(" Tooth cycle begin ");
             program.M3(this.Parameters.MsBrusu);
         }
