@@ -209,7 +209,7 @@ namespace RenraFen
 
             //-------------------------------------
             // posun bodu
-            for(int i = 0; i < 20; i++)
+            for(int i = 0; i < maxPoints; i++)
             {
                 BodyN[i].X += Offset.X;
                 BodyN[i].Y += Offset.Y;

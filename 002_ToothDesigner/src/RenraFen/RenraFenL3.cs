@@ -151,7 +151,7 @@ namespace RenraFen
 
             //-------------------------------------
             // posun bodu
-            for(int i = 0; i < 20; i++)
+            for(int i = 0; i < maxPoints; i++)
             {
                 // The whole 20-entry arrays are shifted, including unused slots, so every index
                 // used later must be below 20.

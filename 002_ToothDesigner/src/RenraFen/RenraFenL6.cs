@@ -122,7 +122,7 @@ public class RenraFenL6 : RenraFen
 		BodyC[8] = Point2D.Move(BodyN[8], psi + Math.PI / 2, PolomerBrusu);
 
 		// Offset is applied to the first 20 points of both arrays, after all points are computed.
-		for (Int32 m = 0; m < 20; m++)
+		for (Int32 m = 0; m < maxPoints; m++)
 		{
 			BodyN[m].X += Offset.X;
 			BodyN[m].Y += Offset.Y ;

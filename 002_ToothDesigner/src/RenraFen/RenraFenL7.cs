@@ -109,7 +109,7 @@ namespace RenraFen
 
             // All 20 slots are shifted, including ones this shape does not set, so the base class
             // must allocate the full arrays.
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < maxPoints; i++)
             {
                 BodyN[i].X += Offset.X;
                 BodyN[i].Y += Offset.Y;

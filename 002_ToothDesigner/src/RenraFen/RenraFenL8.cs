@@ -164,7 +164,7 @@ namespace RenraFen
             BodyC[8] = Point2D.Move(BodyN[8], RadUhelTylu + Math.PI / 2, PolomerBrusu);
             BodyC[9] = Point2D.Move(BodyN[9], RadUhelTylu + Math.PI / 2, PolomerBrusu);
 
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < maxPoints; i++)
             {
                 BodyN[i].X += Offset.X;
                 BodyN[i].Y += Offset.Y;
