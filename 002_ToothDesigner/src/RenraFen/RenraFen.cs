@@ -346,16 +346,16 @@ namespace RenraFen
             Gen_WriteLine("IF !BIN(520) THEN GOTO " + (OutCnc.cncLine + 6));
             //---------zabou_vámování_kotouce
             double x0, x1, z1;
-            double abc;
+            double angle;
             // The start point lies on a circle of radius PrumerKotouce/2-1, one pitch plus 1 mm
             // away. Example: Roztec 10, PrumerKotouce 500 gives x0 11, x1 249, angle 0.0442 rad, Z
             // 10.996, X -0.243.
             x0 = Roztec + 1;
             Gen_ZXLine("G0", x0, 0);
             x1 = PrumerKotouce / 2.0 - 1.0;
-            abc = x0 / x1;
-            z1 = x1 * Math.Sin(abc);
-            x1 = -x1 * (1 - Math.Cos(abc));
+            angle = x0 / x1;
+            z1 = x1 * Math.Sin(angle);
+            x1 = -x1 * (1 - Math.Cos(angle));
             Gen_ZXLine("G0", z1, x1);
             //----------------------------------
             Gen_WriteLine("M61 M43");
@@ -660,8 +660,8 @@ namespace RenraFen
         {
             //(pt = bod kolem kterého se opisuje kruh (střed frézy))
             double UhelTylu_rad = Math.PI * UhelTylu / 180.0;
-            double sin = Math.Cos(UhelTylu_rad);
-            double cos = Math.Sin(UhelTylu_rad);
+            double cos = Math.Cos(UhelTylu_rad);
+            double sin = Math.Sin(UhelTylu_rad);
             double a, b, d, e, p;
             double k;
             d = Radius2;
@@ -669,7 +669,7 @@ namespace RenraFen
             p = center2.Y - pt.Y;
             // k is the largest R3 that still meets the R2 arc for this tool centre. 0.01 is
             // subtracted so the arcs do not touch exactly.
-            k = 0.5 * (d * d - e * e - p * p) / (p * sin - e * cos - d) - 0.01;
+            k = 0.5 * (d * d - e * e - p * p) / (p * cos - e * sin - d) - 0.01;
             Radius3C = Radius3;
             // A user R3 of zero or less, or one above k, is replaced by k. Radius3C always holds
             // the value actually used.
