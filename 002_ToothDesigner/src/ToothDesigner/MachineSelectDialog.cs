@@ -65,11 +65,11 @@ namespace ToothDesigner
 			favoriteError.SetIconPadding(addFavoriteNameBox.TextBox, -(favoriteError.Icon.Width + addFavoriteNameBox.TextBox.Bounds.Width - addFavoriteNameBox.TextBox.ClientRectangle.Width));
 			_favorites = Favorites.Load();
 			BuildFavoritesMenu();
-			var acsc = new AutoCompleteStringCollection();
-			hostName.AutoCompleteCustomSource = acsc;
+			var autoCompleteSource = new AutoCompleteStringCollection();
+			hostName.AutoCompleteCustomSource = autoCompleteSource;
 			if (Settings.Default.ConnectionHistory != null)
 			{
-				acsc.AddRange(Settings.Default.ConnectionHistory.Cast<string>().ToArray());
+				autoCompleteSource.AddRange(Settings.Default.ConnectionHistory.Cast<string>().ToArray());
 			}
 
 			// Setup machine properties based on current settings.

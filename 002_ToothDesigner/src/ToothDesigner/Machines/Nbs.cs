@@ -273,13 +273,13 @@ namespace ToothDesigner.Machines
 
             // Option word at address 275: the low 4 bits hold the BMS type and bit 8 holds the
             // dresser flag.
-            var addr = await connection.ReadUintAsync(275);
+            var optionWord = await connection.ReadUintAsync(275);
 
             // BitConverter uses the machine's byte order. On little-endian Windows, BitArray index
             // 8 is value bit 8.
-            var additionalProperties = new BitArray(BitConverter.GetBytes(addr));
+            var additionalProperties = new BitArray(BitConverter.GetBytes(optionWord));
 
-            BMS = (BmsType)(int)(addr & 0xf);
+            BMS = (BmsType)(int)(optionWord & 0xf);
             Orovnavac = additionalProperties[8];
         }
 

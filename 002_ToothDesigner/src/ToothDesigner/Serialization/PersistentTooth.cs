@@ -42,8 +42,8 @@ namespace ToothDesigner.Serialization
                 if (parameters.Enabled[field])
                 {
                     // GetAppIndex must be below Params (64) or the assignment throws.
-                    var index_ = parameters.GetAppIndex(field);
-                    Values[index_] = parameters[field];
+                    var appIndex = parameters.GetAppIndex(field);
+                    Values[appIndex] = parameters[field];
                 }
             }
         }
@@ -73,8 +73,8 @@ namespace ToothDesigner.Serialization
             {
                 if (parameters.Enabled[field])
                 {
-                    var index_ = parameters.GetAppIndex(field);
-                    parameters[field] = Values[index_];
+                    var appIndex = parameters.GetAppIndex(field);
+                    parameters[field] = Values[appIndex];
                 }
             }
         }

@@ -130,15 +130,15 @@ namespace ToothDesigner.Serialization
             // move existing files' data to other shapes.
             foreach (ShapeType shape in Enum.GetValues(typeof(ShapeType)))
             {
-                var levels = teeth[String.Format(LevelTag, (int)shape)];
-                if (levels == null)
+                var level = teeth[String.Format(LevelTag, (int)shape)];
+                if (level == null)
                 {
                     continue;
                 }
 
                 for (var index = 0; index < ToothCount; index++)
                 {
-                    var tooth = (JArray)levels[String.Format(ToothTag, index)];
+                    var tooth = (JArray)level[String.Format(ToothTag, index)];
                     if (tooth == null)
                     {
                         continue;

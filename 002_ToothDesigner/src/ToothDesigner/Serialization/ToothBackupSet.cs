@@ -50,12 +50,12 @@ internal class ToothBackupSet
         if (!string.IsNullOrEmpty(Name))
             parameters.ProgramName = Name;
 
-        foreach (var i in parameters.Fields)
+        foreach (var field in parameters.Fields)
         {
             // Disabled fields and indices absent from the backup keep their current values. With
             // duplicate indices, the first entry wins.
-            if (parameters.Enabled[i] && Values.Any(x => x.Index == parameters.GetAppIndex(i) + 1))
-                parameters[i] = Values.First(x => x.Index == parameters.GetAppIndex(i) + 1).Value;
+            if (parameters.Enabled[field] && Values.Any(x => x.Index == parameters.GetAppIndex(field) + 1))
+                parameters[field] = Values.First(x => x.Index == parameters.GetAppIndex(field) + 1).Value;
         }
     }
 }

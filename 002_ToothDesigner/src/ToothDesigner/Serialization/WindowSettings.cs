@@ -81,9 +81,9 @@ namespace ToothDesigner.Serialization
                 data.Location = _form.RestoreBounds.Location;
             }
 
-            var windowInfo = JsonConvert.SerializeObject(data);
+            var json = JsonConvert.SerializeObject(data);
             //store data by form name
-            Settings.Default[_form.Name] = windowInfo;
+            Settings.Default[_form.Name] = json;
         }
 
         #endregion Public methods
