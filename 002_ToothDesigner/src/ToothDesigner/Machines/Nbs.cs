@@ -279,7 +279,7 @@ namespace ToothDesigner.Machines
             // 8 is value bit 8.
             var additionalProperties = new BitArray(BitConverter.GetBytes(optionWord));
 
-            BMS = (BmsType)(int)(optionWord & 0xf);
+            BMS = (BmsType)(optionWord & 0xf);
             Orovnavac = additionalProperties[8];
         }
 
