@@ -258,7 +258,7 @@ namespace ToothDesigner
 			this.nbs200Radio.Name = "nbs200Radio";
 			this.nbs200Radio.TabStop = true;
 			this.nbs200Radio.UseVisualStyleBackColor = true;
-			this.nbs200Radio.CheckedChanged += new System.EventHandler(this.SetNbs201);
+			this.nbs200Radio.CheckedChanged += new System.EventHandler(this.SetNbs200);
 			// 
 			// nbs800Radio
 			// 

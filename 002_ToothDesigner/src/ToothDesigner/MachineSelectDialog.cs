@@ -521,7 +521,7 @@ namespace ToothDesigner
 			}
 		}
 
-		private void SetNbs201(object sender, EventArgs e)
+		private void SetNbs200(object sender, EventArgs e)
 		{
 			if (_updating)
 			{
