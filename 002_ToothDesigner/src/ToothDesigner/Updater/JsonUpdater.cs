@@ -8,7 +8,7 @@ using Newtonsoft.Json.Linq;
 namespace ToothDesigner.Updater
 {
     /// <summary>
-    /// Fetches the update feed, compares its version with the version fixed in this class and
+    /// Fetches the update feed, compares its version with VersionInfo.SoftwareVersion and
     /// reports through CheckCompleted.
     /// </summary>
     internal class JsonUpdater : IDisposable
@@ -115,7 +115,7 @@ namespace ToothDesigner.Updater
                     return;
                 }
 
-                var currentVersion = new Version("25.03.27.0");
+                var currentVersion = new Version(VersionInfo.SoftwareVersion);
                 var latestVersion = new Version(updateInfo.LatestVersion);
                 // Version compares component by component as integers, so 1.10.0 is newer than
                 // 1.9.0. An equal version does not count as new.
