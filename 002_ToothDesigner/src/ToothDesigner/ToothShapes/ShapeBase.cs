@@ -183,8 +183,8 @@ namespace ToothDesigner.ToothShapes
         public void CncZacatek(CncLines program)
         {
             // The first-pass flag counts only for non-circular blades.
-            var pp = (Parameters.PrvniPostrk && !Parameters.CircularBlade) ? 1 : 0;
-            program.Zacatek(Parameters, pp, ToothZMin.X);
+            var prvniPostrk = (Parameters.PrvniPostrk && !Parameters.CircularBlade) ? 1 : 0;
+            program.Zacatek(Parameters, prvniPostrk, ToothZMin.X);
         }
 
         /// <remarks>
@@ -209,8 +209,8 @@ namespace ToothDesigner.ToothShapes
             // the face corner. It gives a zero divisor when uhelCela is 0.
             WinterP[2] = Point2D.Move(WinterP[3], 0, -Parameters.ZimniSirka + Parameters.PolomerBrusu / Math.Tan(uhelCela / 2));
 
-            var d = Point2D.Move(WinterP[2], Math.PI / 2, Parameters.PolomerBrusu);
-            WinterP[1] = Point2D.Move(d, Math.PI / 2 + uhelCela, Parameters.PolomerBrusu);
+            var centre = Point2D.Move(WinterP[2], Math.PI / 2, Parameters.PolomerBrusu);
+            WinterP[1] = Point2D.Move(centre, Math.PI / 2 + uhelCela, Parameters.PolomerBrusu);
 
             var line1 = new Line(WinterP[0], uhelCela);
             var line2 = new Line(new Point2D(), uhelTylu);
@@ -240,7 +240,7 @@ namespace ToothDesigner.ToothShapes
 
             var part = new XyzPart(new ToothElementManager(), "ToothShape");
 
-            var cycY = 0.0;
+            var cycZ = 0.0;
             var cycX = 0.0;
             part.Elements.Clear();
 
@@ -253,13 +253,13 @@ namespace ToothDesigner.ToothShapes
                 for (var ii = -1; ii <= 1; ++ii)
                 {
                     var absOffsetZ = ii * Parameters.Roztec;
-                    var offsetSrc = new Point2D(absOffsetZ + cycY, cycX);
+                    var offsetSrc = new Point2D(absOffsetZ + cycZ, cycX);
                     DrawToothShape(part, offsetSrc);
                     DrawWinterToothPoints(part, offsetSrc);
                 }
                 if (!visibleCycles)
                     break;
-                cycY -= Parameters.InkrementZ;
+                cycZ -= Parameters.InkrementZ;
                 cycX -= Parameters.InkrementX;
             }
 
@@ -363,31 +363,31 @@ namespace ToothDesigner.ToothShapes
         {
             // Starts false and turns true when any check fails. The result is the negation, so
             // true means sound.
-            var viceAsNicApe = false;
+            var failed = false;
 
             foreach (var pt in PtsS)
             {
-                viceAsNicApe |= double.IsNaN(pt.X);
-                viceAsNicApe |= double.IsNaN(pt.Y);
+                failed |= double.IsNaN(pt.X);
+                failed |= double.IsNaN(pt.Y);
                 // Points beyond four pitches or four depths from the origin count as failed
                 // geometry, like NaN. Every one of the MaxPoints entries is checked, including
                 // unused ones.
-                viceAsNicApe |= Math.Abs(pt.X) > Parameters.Roztec * 4;
-                viceAsNicApe |= Math.Abs(pt.Y) > Parameters.Hloubka * 4;
+                failed |= Math.Abs(pt.X) > Parameters.Roztec * 4;
+                failed |= Math.Abs(pt.Y) > Parameters.Hloubka * 4;
             }
 
             foreach (var pt in PtsT)
             {
-                viceAsNicApe |= double.IsNaN(pt.X);
-                viceAsNicApe |= double.IsNaN(pt.Y);
-                viceAsNicApe |= Math.Abs(pt.X) > Parameters.Roztec * 4;
-                viceAsNicApe |= Math.Abs(pt.Y) > Parameters.Hloubka * 4;
+                failed |= double.IsNaN(pt.X);
+                failed |= double.IsNaN(pt.Y);
+                failed |= Math.Abs(pt.X) > Parameters.Roztec * 4;
+                failed |= Math.Abs(pt.Y) > Parameters.Hloubka * 4;
             }
 
             // Any generator message fails the check, even when all the points are in range.
-            viceAsNicApe |= PtsGenMessages.Count > 0;
+            failed |= PtsGenMessages.Count > 0;
 
-            return !viceAsNicApe;
+            return !failed;
         }
 
         /// <remarks>
