@@ -347,10 +347,10 @@ namespace ToothDesigner.ToothShapes
             // Divides by SirkaZkoseni, so a zero width gives an infinite ratio and an atan of 90
             // degrees.
             double pomerPolomeru = shape.Parameters.HloubkaZkoseni / shape.Parameters.SirkaZkoseni;
-            double polomerBrusu = (shape.Parameters.PolomerBrusu);
+            double polomerBrusu = shape.Parameters.PolomerBrusu;
             double polomerBrusu2 = shape.Parameters.PolomerBrusu2;
             double uhelNapojeni = shape.Parameters.UhelNapojeniR1R2;
-            double uhelTDel = Math.Atan((pomerPolomeru));
+            double uhelTDel = Math.Atan(pomerPolomeru);
             double uhelTyluRad = -Math.PI * shape.Parameters.UhelTylu / 180;
             double uhelTyluRad2 = -uhelTyluRad;
             double cos90 = Math.Cos(uhelTDel);

@@ -201,8 +201,7 @@ namespace ToothDesigner.ToothShapes
             // radians.
             var uhelCela = Math.PI * (90 - Parameters.UhelCela) / 180.0;
             var uhelTylu = Math.PI * Parameters.UhelTylu / 180.0;
-            var zimniSirka = Parameters.ZimniSirka;
-            WinterP[0] = Point2D.Move(new Point2D(), 0, -zimniSirka);
+            WinterP[0] = Point2D.Move(new Point2D(), 0, -Parameters.ZimniSirka);
             WinterP[3] = Point2D.Move(new Point2D(), uhelCela, -Parameters.ZimniHloubka / Math.Sin(uhelCela));
 
             // PolomerBrusu / tan(half angle) is the tangent length of the grinding-wheel radius in
