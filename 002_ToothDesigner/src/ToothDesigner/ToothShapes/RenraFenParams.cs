@@ -65,20 +65,20 @@ namespace ToothDesigner.ToothShapes
 
             // These shared defaults are set before the shape's Setup method runs in the public
             // constructor, so a Setup method can override any of them.
-            PocetZubu = (int)1;
-            PocetPrujezdu = (int)2;
-            InkrementX = (double)0.02;
-            InkrementZ = (double)0.01;
-            BplFeed = (int)250;
+            PocetZubu = 1;
+            PocetPrujezdu = 2;
+            InkrementX = 0.02;
+            InkrementZ = 0.01;
+            BplFeed = 250;
             ZapnoutChl = true;
-            PolomerBrusu = (double)1.5;
-            PolomerBrusu2 = (double)1.5;
-            MsBrusu = (int)40;
-            Odjehleni = (double)0;
-            BplFeedR = (int)2;
-            PrumerKotouce = (int)500;
+            PolomerBrusu = 1.5;
+            PolomerBrusu2 = 1.5;
+            MsBrusu = 40;
+            Odjehleni = 0;
+            BplFeedR = 2;
+            PrumerKotouce = 500;
             PrvniPostrk = false;
-            Najezd = (int)2;
+            Najezd = 2;
         }
 
 
