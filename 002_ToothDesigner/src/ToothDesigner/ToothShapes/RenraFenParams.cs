@@ -58,7 +58,7 @@ namespace ToothDesigner.ToothShapes
             _indexes[23] = 27;
             _indexes[25] = 28;
             // Slot 24 is never set, so CnbsPInx returns 0 for it.
-            _indexes[26] = NumberOfParameters;
+            _indexes[26] = 29;
             _indexes[24] = 30;
             _indexes[27] = 37;
             _indexes[28] = 38;
