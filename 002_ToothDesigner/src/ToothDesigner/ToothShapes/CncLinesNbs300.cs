@@ -353,8 +353,8 @@ namespace ToothDesigner.ToothShapes
             double uhelTDel = Math.Atan(pomerPolomeru);
             double uhelTyluRad = -Math.PI * shape.Parameters.UhelTylu / 180;
             double uhelTyluRad2 = -uhelTyluRad;
-            double cos90 = Math.Cos(uhelTDel);
-            double sin90 = Math.Sin(uhelTDel);
+            double cosUhelTDel = Math.Cos(uhelTDel);
+            double sinUhelTDel = Math.Sin(uhelTDel);
             double cosUhelBruRad = Math.Cos(uhelTyluRad);
             double sinUhelBruRad = Math.Sin(uhelTyluRad);
             double cosUhelBruRad2 = Math.Cos(uhelTyluRad2);
@@ -373,9 +373,9 @@ namespace ToothDesigner.ToothShapes
 
             PridejRadek("R44=COS({0}-90)", Machine.TpGrWhAngle);
 
-            PridejRadek("R41=ASIN(-{0:F4}*(R43*{1:F4}+R44*{2:F4}))", cos90, sinUhelBruRad, cosUhelBruRad);
+            PridejRadek("R41=ASIN(-{0:F4}*(R43*{1:F4}+R44*{2:F4}))", cosUhelTDel, sinUhelBruRad, cosUhelBruRad);
 
-            PridejRadek("R42=180-ASIN({0:F4}/COS(R41))", sin90);
+            PridejRadek("R42=180-ASIN({0:F4}/COS(R41))", sinUhelTDel);
 
             PridejRadek("R46={0:F2}*({1:F4}-(R44*COS(R42)*COS(R41)+R43*SIN(R41)))-R40*(R44*(1+COS(R42)))",  polomerBrusu2, sinUhelBruRad2);
 
