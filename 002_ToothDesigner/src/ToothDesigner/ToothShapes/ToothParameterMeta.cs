@@ -23,7 +23,7 @@ namespace ToothDesigner.ToothShapes
             // not affect them.
             var unitMillimeters = Resources.UnitMillimeters;
             var unitArcDegrees = Resources.UnitArcDegrees;
-            var unitMinute = Resources.UnitMmPerMinute;
+            var unitMmPerMinute = Resources.UnitMmPerMinute;
             // Each parameter may appear only once, because ToDictionary below throws on a
             // duplicate key and the type initializer then fails. A parameter left out of this list
             // has no MetaMap entry, and a lookup for it throws KeyNotFoundException.
@@ -181,7 +181,7 @@ namespace ToothDesigner.ToothShapes
                     ToothParameter.BplFeed,
                     25,
                     Resources.ToothMetaGrindingFeed,
-                    unitMinute,
+                    unitMmPerMinute,
                     true,
                     0),
                 new ToothParameterMeta(
