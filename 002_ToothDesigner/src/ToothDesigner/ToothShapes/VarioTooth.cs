@@ -222,7 +222,7 @@ namespace ToothDesigner.ToothShapes
             return result;
         }
 
-        private double dg(ToothIndex ti)
+        private double ToothDepth(ToothIndex ti)
         {
             return _teethParameters[ti.Shape][ti.Index].Hloubka;
         }
