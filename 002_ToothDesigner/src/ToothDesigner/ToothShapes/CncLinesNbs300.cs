@@ -484,7 +484,7 @@ namespace ToothDesigner.ToothShapes
         private void KinematicTr()
         {
             PridejRadek($"CALL {C_CALL_KT}");
-        } //KinematickaTr
+        } //KinematicTr
 
         /// <summary>
         /// Rapid move; InTooth points are shifted by R2 and R3, and PosledniBod keeps the point as

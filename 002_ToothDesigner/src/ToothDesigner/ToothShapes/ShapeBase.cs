@@ -57,7 +57,7 @@ namespace ToothDesigner.ToothShapes
         }
 
         /// <summary>
-        /// Public constant, not used in the shown code.
+        /// Public constant, not used in the program.
         /// </summary>
         public const int BmsG0Y = 2;
 

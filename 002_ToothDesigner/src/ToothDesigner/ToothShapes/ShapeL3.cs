@@ -5,8 +5,7 @@ namespace ToothDesigner.ToothShapes
 {
     /// <summary>
     /// Shape L3: face, fillet Radius1, bottom, concave Radius2, a convex arc of at most Radius3
-    /// and the back. No older version of this shape exists; it is built like L1 with the fillet
-    /// taken from Radius1.
+    /// and the back; built like L1 with the fillet taken from Radius1.
     /// </summary>
     internal class ShapeL3 : ShapeBase
     {
