@@ -347,14 +347,14 @@ namespace ToothDesigner.ToothShapes
             // Divides by SirkaZkoseni, so a zero width gives an infinite ratio and an atan of 90
             // degrees.
             double pomerPolomeru = shape.Parameters.HloubkaZkoseni / shape.Parameters.SirkaZkoseni;
-            double polomerBrusu = (shape.Parameters.PolomerBrusu);
+            double polomerBrusu = shape.Parameters.PolomerBrusu;
             double polomerBrusu2 = shape.Parameters.PolomerBrusu2;
             double uhelNapojeni = shape.Parameters.UhelNapojeniR1R2;
-            double uhelTDel = Math.Atan((pomerPolomeru));
+            double uhelTDel = Math.Atan(pomerPolomeru);
             double uhelTyluRad = -Math.PI * shape.Parameters.UhelTylu / 180;
             double uhelTyluRad2 = -uhelTyluRad;
-            double cos90 = Math.Cos(uhelTDel);
-            double sin90 = Math.Sin(uhelTDel);
+            double cosUhelTDel = Math.Cos(uhelTDel);
+            double sinUhelTDel = Math.Sin(uhelTDel);
             double cosUhelBruRad = Math.Cos(uhelTyluRad);
             double sinUhelBruRad = Math.Sin(uhelTyluRad);
             double cosUhelBruRad2 = Math.Cos(uhelTyluRad2);
@@ -373,9 +373,9 @@ namespace ToothDesigner.ToothShapes
 
             PridejRadek("R44=COS({0}-90)", Machine.TpGrWhAngle);
 
-            PridejRadek("R41=ASIN(-{0:F4}*(R43*{1:F4}+R44*{2:F4}))", cos90, sinUhelBruRad, cosUhelBruRad);
+            PridejRadek("R41=ASIN(-{0:F4}*(R43*{1:F4}+R44*{2:F4}))", cosUhelTDel, sinUhelBruRad, cosUhelBruRad);
 
-            PridejRadek("R42=180-ASIN({0:F4}/COS(R41))", sin90);
+            PridejRadek("R42=180-ASIN({0:F4}/COS(R41))", sinUhelTDel);
 
             PridejRadek("R46={0:F2}*({1:F4}-(R44*COS(R42)*COS(R41)+R43*SIN(R41)))-R40*(R44*(1+COS(R42)))",  polomerBrusu2, sinUhelBruRad2);
 
@@ -484,7 +484,7 @@ namespace ToothDesigner.ToothShapes
         private void KinematicTr()
         {
             PridejRadek($"CALL {C_CALL_KT}");
-        } //KinematickaTr
+        } //KinematicTr
 
         /// <summary>
         /// Rapid move; InTooth points are shifted by R2 and R3, and PosledniBod keeps the point as
