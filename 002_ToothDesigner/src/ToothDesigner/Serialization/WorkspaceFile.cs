@@ -95,7 +95,7 @@ namespace ToothDesigner.Serialization
         public int VarioGroups { get; set; } = 1;
         public bool VarioGroupPush { get; set; }
         public string VarioName { get; set; }
-        public int VarioNumber { get; set; } = 900;
+        public int VarioNumber { get; set; } = VarioTooth.DefaultNumber;
 
         #endregion Public properties
 
