@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using CncView.Geometry;
 using CncView.XyzDrawing;
+using ToothDesigner.Utilities;
 using Timer=System.Windows.Forms.Timer;
 
 namespace ToothDesigner
@@ -22,7 +23,7 @@ namespace ToothDesigner
         public GrindWheelLayer(Transformations transformations, int bitmapMargin) : base(transformations, bitmapMargin)
         {
             _timer.Tick += Animate;
-            _timer.Interval = 60;
+            _timer.Interval = Constants.AnimationSpeed;
         }
 
         public bool Animating => _timer.Enabled;
@@ -44,11 +45,11 @@ namespace ToothDesigner
         /// </summary>
         public double DistanceFromStart
         {
-            get { return (_animationPosition * 0.01); }
+            get { return (_animationPosition * Constants.InterpolationStep); }
             set
             {
                 if (value < 0) value = 0;
-                _animationPosition = (int) (value / 0.01);
+                _animationPosition = (int) (value / Constants.InterpolationStep);
                 if (_animationPosition > (Points.Count - 1)) _animationPosition = Points.Count - 1;
                 Position = new Point3D(Points[_animationPosition]);
             }
@@ -139,7 +140,7 @@ namespace ToothDesigner
                 Position = new Point3D(Points[_animationPosition]);
                 // Each tick advances ten points; with a 60 ms interval that is about 167 points
                 // per second.
-                _animationPosition += 10;
+                _animationPosition += Constants.AnimationStep;
             }
             else
             {

@@ -33,11 +33,11 @@ namespace ToothDesigner {
 			TeethParameters = new TeethParametersSet(Machine.Config);
 
 			Transformations = new Transformations(initialSize);
-			_backgroundLayer = new BackgroundLayer(Transformations, 0);
-			_partsLayer = new PartsLayer(Transformations, 0);
-			_machinePositionLayer = new MachinePositionLayer(Transformations, 0) { Visible = false };
-			WheelLayer = new GrindWheelLayer(Transformations, 0);
-			WheelAreaLayer = new GrindWheelAreaLayer(Transformations, 0);
+			_backgroundLayer = new BackgroundLayer(Transformations, Constants.BitmapBoundary);
+			_partsLayer = new PartsLayer(Transformations, Constants.BitmapBoundary);
+			_machinePositionLayer = new MachinePositionLayer(Transformations, Constants.BitmapBoundary) { Visible = false };
+			WheelLayer = new GrindWheelLayer(Transformations, Constants.BitmapBoundary);
+			WheelAreaLayer = new GrindWheelAreaLayer(Transformations, Constants.BitmapBoundary);
 
 			// The list order is the drawing order, so the background is drawn first and the
 			// machine position last, on top.
@@ -225,7 +225,7 @@ namespace ToothDesigner {
 			WheelAreaLayer.Sync(WheelLayer);
 
 			// The tool path is resampled at a step of 0.01 so the wheel can be drawn along it.
-			Interpolator lInterpolator = new Interpolator(0.01);
+			Interpolator lInterpolator = new Interpolator(Constants.InterpolationStep);
 			lShape.InterpolateToolTrajectoryFull(lInterpolator);
 			WheelLayer.SetPoints(lInterpolator.Points);
 			WheelAreaLayer.SetPoints(lInterpolator.Points);

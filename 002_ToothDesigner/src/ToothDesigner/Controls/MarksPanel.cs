@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using CncView.Geometry;
 using CncView.Utilities;
 using CncView.XyzDrawing;
+using ToothDesigner.Utilities;
 
 namespace ToothDesigner.Controls
 {
@@ -23,10 +24,10 @@ namespace ToothDesigner.Controls
             foreach (var u in updowns)
             {
                 // The editors show three decimal places and step by 0.01 within ±1000000.
-                u.Minimum = -1000000;
-                u.Maximum = 1000000;
-                u.Increment = new decimal(0.01);
-                u.DecimalPlaces = 3;
+                u.Minimum = Constants.CoordLowLimit;
+                u.Maximum = Constants.CoordHighLimit;
+                u.Increment = Constants.CoordIncrement;
+                u.DecimalPlaces = Constants.CoordDecimalPlaces;
             }
         }
 

@@ -56,12 +56,10 @@ namespace ToothDesigner.Controls
 			var positionBoxes = new [] { positionX, positionY };
 			foreach (var box in positionBoxes)
 			{
-				box.Minimum = -1000000;
-				box.Maximum = 1000000;
-				// new decimal(0.01) goes through a double; the resulting decimal is 0.01, giving a
-				// step of one hundredth per arrow click.
-				box.Increment = new decimal (0.01);
-				box.DecimalPlaces = 3;
+				box.Minimum = Constants.CoordLowLimit;
+				box.Maximum = Constants.CoordHighLimit;
+				box.Increment = Constants.CoordIncrement;
+				box.DecimalPlaces = Constants.CoordDecimalPlaces;
 			}
 		}
 
