@@ -45,8 +45,7 @@ namespace ToothDesigner
         {
             InitializeComponent();
             _drawingColor = Settings.Default.DrawingColor;
-            var image = new Bitmap(16, 16, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-            drawingSetColor.Image = image;
+            drawingSetColor.Image = new Bitmap(16, 16, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             using (Graphics graphics = Graphics.FromImage(drawingSetColor.Image))
             {
                 graphics.Clear(_drawingColor);
@@ -86,8 +85,8 @@ namespace ToothDesigner
                 {
                     // Three rings of radius 1.5, 2.25 and 3 times MarkSize, that is 15, 22.5 and
                     // 30 px.
-                    var pos = (float)(-MarkSize * (1.5f + (i * 0.75f)));
-                    var size = (float)(2 * MarkSize * (1.5f + (i * 0.75f)));
+                    var pos = -MarkSize * (1.5f + (i * 0.75f));
+                    var size = 2 * MarkSize * (1.5f + (i * 0.75f));
                     var rect = new RectangleF(pos, pos, size, size);
                     g.DrawEllipse(pen, rect);
                 }
@@ -234,22 +233,22 @@ namespace ToothDesigner
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            var point3d = _picture.PixelToWorld(_drawingData.FitStart);
-            var point3d2 = _picture.PixelToWorld(_drawingData.FitEnd);
+            var start = _picture.PixelToWorld(_drawingData.FitStart);
+            var end = _picture.PixelToWorld(_drawingData.FitEnd);
             // Distance between the two marked points in world units; if both map to the same spot
             // this is zero and the scale below becomes infinite.
-            double num = Math.Sqrt(Math.Pow(point3d.X - point3d2.X, 2.0) + Math.Pow(point3d.Y - point3d2.Y, 2.0));
+            double distance = Math.Sqrt(Math.Pow(start.X - end.X, 2.0) + Math.Pow(start.Y - end.Y, 2.0));
             // Scale factor that makes the marked span equal the entered distance. Marks 20 units
             // apart with 5.000 entered give a zoom of 0.25.
-            double num2 = (double) (decimal) distanceUpDown.NumericUpDownControl.Value/num;
+            double zoom = (double) distanceUpDown.NumericUpDownControl.Value/distance;
             // Negated so the rotation brings the start-to-end direction onto the positive X axis.
-            double num3 = -Math.Atan2(point3d2.Y - point3d.Y, point3d2.X - point3d.X);
+            double angle = -Math.Atan2(end.Y - start.Y, end.X - start.X);
             // Rotation centre is the start mark, and the position is reset to zero so that point
             // becomes the reference after realignment.
-            _picture.RotationCenter = point3d;
+            _picture.RotationCenter = start;
             _picture.Position = CncView.Geometry.Point3D.Zero;
-            _picture.Rotation = (float) (num3/Math.PI*180.0);
-            _picture.Zoom = (float) num2;
+            _picture.Rotation = (float) (angle/Math.PI*180.0);
+            _picture.Zoom = (float) zoom;
             // The manager is notified by list index, so the picture must still be in the manager's
             // list.
             _manager.NotifyDataChanged(_manager.List.IndexOf(_picture));
