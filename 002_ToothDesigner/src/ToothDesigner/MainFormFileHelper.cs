@@ -167,12 +167,12 @@ namespace ToothDesigner
             // Configuration and ToothParameters are paired by position: the n-th configuration
             // entry takes the n-th parameter set, so ToothParameters must hold at least as many
             // entries as Configuration.
-            var varioData = 0;
+            var index = 0;
             foreach (var shapeAndNumber in data.Configuration)
             {
-                data.ToothParameters[varioData].CopyTo(_workspace.TeethParameters[shapeAndNumber.Shape][shapeAndNumber.Number]);
+                data.ToothParameters[index].CopyTo(_workspace.TeethParameters[shapeAndNumber.Shape][shapeAndNumber.Number]);
                 _workspace.Vario.AddTooth((ShapeType)shapeAndNumber.Shape, shapeAndNumber.Number);
-                varioData++;
+                index++;
             }
 
             // An empty vario set leaves the active shape and tooth as they were.
@@ -210,9 +210,9 @@ namespace ToothDesigner
 
             foreach (var shape in _workspace.TeethParameters.Shapes)
             {
-                for (var num = 0; num < _workspace.TeethParameters[shape].Count; num++)
+                for (var tooth = 0; tooth < _workspace.TeethParameters[shape].Count; tooth++)
                 {
-                    backupFile.AddTooth(shape, num, _workspace.TeethParameters[shape][num]);
+                    backupFile.AddTooth(shape, tooth, _workspace.TeethParameters[shape][tooth]);
                 }
             }
 
@@ -256,9 +256,9 @@ namespace ToothDesigner
                 DataLevel = _workspace.Machine.Id.Persistent
             };
 
-            for (var num = 0; num < _workspace.TeethParameters[_workspace.ActiveShape].Count; num++)
+            for (var tooth = 0; tooth < _workspace.TeethParameters[_workspace.ActiveShape].Count; tooth++)
             {
-                backupFile.AddTooth(_workspace.ActiveShape, num, _workspace.TeethParameters[_workspace.ActiveShape][num]);
+                backupFile.AddTooth(_workspace.ActiveShape, tooth, _workspace.TeethParameters[_workspace.ActiveShape][tooth]);
             }
 
             try
