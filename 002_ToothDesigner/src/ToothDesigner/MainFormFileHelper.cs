@@ -371,8 +371,7 @@ namespace ToothDesigner
         public void CncSaveFile(FileDialog fileDialog)
         {
             // The default name uses the shape's enum name, not its number as the backup names do.
-            var filein = $"Tooth_{_workspace.ActiveShape}_{_workspace.ActiveTooth}.{fileDialog.DefaultExt}";
-            fileDialog.FileName = filein;
+            fileDialog.FileName = $"Tooth_{_workspace.ActiveShape}_{_workspace.ActiveTooth}.{fileDialog.DefaultExt}";
 
             var ret = fileDialog.ShowDialog(_form);
             if (ret != DialogResult.OK)
@@ -470,8 +469,7 @@ namespace ToothDesigner
                 case VarioToothValidity.Ok:
                     // The default name is the machine model and the vario name, e.g. "M1_Set" plus
                     // the extension.
-                    var filein = _workspace.Machine.Id.ModelName + "_" + _workspace.Vario.Name + "." + fileDialog.DefaultExt;
-                    fileDialog.FileName = filein;
+                    fileDialog.FileName = _workspace.Machine.Id.ModelName + "_" + _workspace.Vario.Name + "." + fileDialog.DefaultExt;
                     break;
             }
 
@@ -501,8 +499,7 @@ namespace ToothDesigner
 
             try
             {
-                var filename = fileDialog.FileName;
-                File.WriteAllText(filename, text);
+                File.WriteAllText(fileDialog.FileName, text);
             }
             catch (IOException exception)
             {
