@@ -158,8 +158,8 @@ namespace ToothDesigner.Print
                 {
                     // The position is transformed before the visibility check. Hidden elements
                     // still move NewP, so the next visible element starts from the right point.
-                    var wcs = transformations.WcsToMcs(part, element.Pos);
-                    painter.NewP = transformations.PhysToDraw(ref wcs);
+                    var mcs = transformations.WcsToMcs(part, element.Pos);
+                    painter.NewP = transformations.PhysToDraw(ref mcs);
                     if (!element.Visible)
                     {
                         continue;
