@@ -78,7 +78,7 @@ namespace ToothDesigner
 
             if (!Visible) return;
 
-            GrindWheelLayerBase.GrindingWheelPoints points = ComputeStonePoints();
+            GrindingWheelPoints points = ComputeStonePoints();
             Point[] pts = points.Points.Select(p => ToTransformed(p, Position)).ToArray();
             using (var drawPath = new GraphicsPath(FillMode.Winding))
             {

@@ -87,7 +87,7 @@ namespace ToothDesigner {
 					// The X and Y of the coordinate system are shown as Z and X. The invariant
 					// culture keeps the decimal point fixed, and the sign is always printed, as in
 					// "+1.250".
-					string position = string.Format(System.Globalization.CultureInfo.InvariantCulture, "Z = {0:+0.000;-0.000}\r\nX = {1:+0.000;-0.000}", ucsPoint.X, ucsPoint.Y);
+					string position = string.Format(CultureInfo.InvariantCulture, "Z = {0:+0.000;-0.000}\r\nX = {1:+0.000;-0.000}", ucsPoint.X, ucsPoint.Y);
 					painter.DrawString(position, NamedFont.PositionText, NamedBrush.PositionText, 10, 10);
 				}
 				// Cleared even when the layer is hidden, so a hidden layer does not repaint until
