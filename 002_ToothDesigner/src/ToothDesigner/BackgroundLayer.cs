@@ -337,30 +337,30 @@ namespace ToothDesigner {
 
 			int y0 = 0;
 			int y1 = _controlSize.Height;
-			bool critical = false;
+			bool labelLineFound = false;
 			painter.SetPen(NamedPen.OriginalView);
 			while (start <= endx) {
 				int x = _transformations.PhysToDrawX(start);
 				painter.DrawLine(new Point(x, y0), new Point(x, y1), darkness);
 				// Remembers the first vertical line with a positive drawing X, which is where the
 				// coordinate label is anchored.
-				if (x > 0 && critical == false) {
+				if (x > 0 && labelLineFound == false) {
 					xgrid = start;
-					critical = true;
+					labelLineFound = true;
 				}
 				start += grid;
 			}
 			int x0 = 0;
 			int x1 = _controlSize.Width;
-			critical = false;
+			labelLineFound = false;
 			while (ybas <= ytop) {
 				int y = _transformations.PhysToDrawY(ybas);
 				painter.DrawLine(new Point(x0, y), new Point(x1, y), darkness);
 				// Picks the lowest horizontal line above the bottom edge, so the label sits near
 				// the lower left corner of the view.
-				if(y < _controlSize.Height && critical == false) {
+				if(y < _controlSize.Height && labelLineFound == false) {
 					ygrid = ybas;
-					critical = true;
+					labelLineFound = true;
 				}
 				ybas += grid;
 			}
