@@ -353,8 +353,7 @@ internal class MainFormCommHelper
             return;
         }
 
-        var valid = _workspace.Vario.Validate();
-        switch (valid)
+        switch (_workspace.Vario.Validate())
         {
             // Only a sanity failure can be overridden by the user; a radius mismatch always stops
             // generation.

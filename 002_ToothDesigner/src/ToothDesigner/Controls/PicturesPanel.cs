@@ -120,12 +120,10 @@ namespace ToothDesigner.Controls
 			if (picturesBox.SelectedItems.Count == 0)
 				return;
 
-			var description = descriptionTextBox.Text;
-
 			// MultiSelect is off, so at most one item is selected and index 0 is the only one.
 			var image = _manager.List[picturesBox.SelectedItems[0].Index];
 
-			image.Description = description;
+			image.Description = descriptionTextBox.Text;
 			image.IsVisible = visible.Checked;
 			image.Gamma = (float)gamma.Value;
 			image.Rotation = (float)rotation.Value;
