@@ -56,12 +56,10 @@ namespace ToothDesigner.Controls
 			var positionBoxes = new [] { positionX, positionY };
 			foreach (var box in positionBoxes)
 			{
-				box.Minimum = -1000000;
-				box.Maximum = 1000000;
-				// new decimal(0.01) goes through a double; the resulting decimal is 0.01, giving a
-				// step of one hundredth per arrow click.
-				box.Increment = new decimal (0.01);
-				box.DecimalPlaces = 3;
+				box.Minimum = Constants.CoordLowLimit;
+				box.Maximum = Constants.CoordHighLimit;
+				box.Increment = Constants.CoordIncrement;
+				box.DecimalPlaces = Constants.CoordDecimalPlaces;
 			}
 		}
 
@@ -122,12 +120,10 @@ namespace ToothDesigner.Controls
 			if (picturesBox.SelectedItems.Count == 0)
 				return;
 
-			var description = descriptionTextBox.Text;
-
 			// MultiSelect is off, so at most one item is selected and index 0 is the only one.
 			var image = _manager.List[picturesBox.SelectedItems[0].Index];
 
-			image.Description = description;
+			image.Description = descriptionTextBox.Text;
 			image.IsVisible = visible.Checked;
 			image.Gamma = (float)gamma.Value;
 			image.Rotation = (float)rotation.Value;
