@@ -17,7 +17,7 @@ namespace ToothDesigner.ToothShapes
       switch (arg)
       {
         case double d:
-          // Allow a range of formatting options
+			// Allow a range of formatting options
           text = format?.ToUpper(CultureInfo.InvariantCulture) switch
           {
             "FD" => string.Format(CultureInfo.InvariantCulture, "F{0:0}", d),
